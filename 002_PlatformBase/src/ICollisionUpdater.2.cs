@@ -1,0 +1,28 @@
+using Microsoft.Xna.Framework;
+using Base;
+
+namespace PlatformBase
+{
+    public enum ECollisionDirection
+    {
+        /// <summary>
+        /// Values are fixed; stored or compared numbers rely on them.
+        /// </summary>
+        None = 0, // No collision.
+        Up = 1,
+        Down = 2,
+        Right = 3,
+        Left = 4
+    }
+
+    public interface ICollisionUpdater : IUpdatable
+    {
+        CollisionStruct GetCollisionStruct();
+        /// <summary>
+        /// Gives the struct back through an out parameter instead of a returned copy.
+        /// </summary>
+        void GrabCollisionStruct(out CollisionStruct a_collisionStruct);
+
+        void SetCollisionStruct(CollisionStruct a_collisionStruct);
+    }
+}
