@@ -8,6 +8,10 @@ namespace Base
         public enum PlayMode { Single, Looping, Pingpong };
         public enum State { Playing, PlayingBackward, Stopped, Paused, Ended };
         public enum Interpolation { Linear, Cubic };
+        /// <summary>
+        /// Durations, in the clock's unit (ms).
+        /// </summary>
+        public enum Time { Medium = 1000 };
 
         protected Interpolation m_interpolationType;
         protected State m_status;

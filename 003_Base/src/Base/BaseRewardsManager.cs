@@ -74,7 +74,7 @@ namespace Base
             {
                 reward.PictureTex = a_content.Load<Texture2D>(reward.PictureName);
             }
-            m_font = a_content.Load<SpriteFont>("baseFont");
+            m_font = a_content.Load<SpriteFont>("baseFONT");
         }
     }
 }

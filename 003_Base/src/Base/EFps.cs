@@ -1,11 +1,12 @@
 namespace Base
 {
     /// <summary>
-    /// The two frame-rate settings: thirty or sixty per second.
+    /// The frame-rate settings: thirty, sixty or twenty-five per second.
     /// </summary>
     public enum EFps
     {
         Thirty,
         Sixty,
+        FPS25,
     }
 }

@@ -43,7 +43,7 @@ namespace Base
             Components.Add(new GamerServicesComponent(this));
 
             // Appelé ici car sinon le storage est appelé plusieurs fois
-            ExceptionHandler.TRY_CATCH(() => { HighScoresInit(); }, (Exception a_x) => { });
+            ExceptionHandler.TRY_CATCH(() => { HighScoresInit(); }, (Exception a_x) => { }, "GameStateManagementGame.HighScoresInit");
         }
 
         protected virtual ScreenManager CreateScreenManager(Game game)
@@ -81,7 +81,7 @@ namespace Base
                     nw.SessionEstablished += new SessionEstablishedHandler(ScreenManager.nw_SessionEstablished);
                     nw.GamerJoined += new GamerEventHandler(ScreenManager.nw_GamerJoined);
                     nw.GamerLeft += new GamerEventHandler(ScreenManager.nw_GamerLeft);
-                }, (Exception a_x) => { });
+                }, (Exception a_x) => { }, "GameStateManagementGame.OnExitingTrialMode");
                 // This line sits outside the try block, so it runs even if attaching the network
                 // failed. It assumes Storage.Instance was created by HighScoresInit.
                 Storage.Instance.NewOnlineHighscoreFound += new HighscoreEventHandler(ScreenManager.NewOnlineHighscoreFound);

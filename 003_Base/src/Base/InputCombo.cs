@@ -17,7 +17,7 @@ namespace Base
         /// <summary>
         /// Nothing pressed, sticks centered and triggers at zero.
         /// </summary>
-        private GamePadState m_neutralGamePadState = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0);
+        private GamePadState m_neutralGamePadState = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, new Buttons[0]);
 
         public InputCombo(GamePadState[] a_comboArray)
         {

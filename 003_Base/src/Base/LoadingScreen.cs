@@ -181,7 +181,7 @@ namespace Base
                 Vector2 textPosition = (viewportSize - textSize) / 2;
 
                 // Draw the text.
-                Color color = new Color(255, 255, 255, TransitionAlpha);
+                Color color = new Color(255, 255, 255, (int)TransitionAlpha);
 
                 spriteBatch.Begin();
 

@@ -77,7 +77,7 @@ namespace Base
                                  fadedColor, 0,
                                  textOrigin, m_fontScale, SpriteEffects.None, 0);
                 }
-                if (TextPositionType == EntryTextPositionType.AbsolutePosition)
+                if (TextPositionType == EntryTextPositionType.GlobalPosition)
                 {
                     spriteBatch.ScaledDrawString(m_textFont, m_iconText, m_textPosition,
                                  fadedColor, 0,

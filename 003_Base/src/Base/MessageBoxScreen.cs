@@ -122,7 +122,7 @@ namespace Base
 
                 // The handler runs before the sound and before ExitScreen, so it still sees the
                 // box as open.
-                BaseAudio.Instance.PlaySoundEffect((int)BaseAudio.SoundEffects.Accept);
+                BaseAudio.Instance.PlaySoundEffect((int)BaseSounds.MenuSelect);
 
                 ExitScreen();
             }
@@ -132,7 +132,7 @@ namespace Base
                 if (Cancelled != null)
                     Cancelled(this, new PlayerIndexEventArgs(playerIndex));
 
-                BaseAudio.Instance.PlaySoundEffect((int)BaseAudio.SoundEffects.Cancel);
+                BaseAudio.Instance.PlaySoundEffect((int)BaseSounds.MenuCancel);
 
                 ExitScreen();
             }
@@ -168,7 +168,7 @@ namespace Base
 
             // Both the box and the text use the transition alpha, so they fade in and out with the
             // screen.
-            Color color = new Color(255, 255, 255, TransitionAlpha);
+            Color color = new Color(255, 255, 255, (int)TransitionAlpha);
 
             batch.Begin();
 

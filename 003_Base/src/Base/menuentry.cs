@@ -34,7 +34,7 @@ namespace Base
         /// </summary>
         protected virtual void PlaySelectionSound()
         {
-            BaseAudio.Instance.PlaySoundEffect((int)BaseSounds.select);
+            BaseAudio.Instance.PlaySoundEffect((int)BaseSounds.MenuSelect);
         }
 
         /// <summary>

@@ -349,7 +349,7 @@ namespace Base
 
             spriteBatch.Draw(blankTexture,
                              new Rectangle(0, 0, viewport.Width, viewport.Height),
-                             new Color(0,0,0,(byte)alpha));
+                             new Color(0,0,0,(int)(byte)alpha));
 
             spriteBatch.End();
         }
