@@ -104,7 +104,7 @@ namespace PlatformanceBase
             if(a_checkpoint.Index >= MarketPlaceCheckPoint.Index
 					&& GameStateManagementGame.IsTrialMode())
             {
-                a_hero.GameStatus = EGameStatus.TrialFinished;
+                a_hero.GameStatus = EGameStatus.DemoOver;
             }
         }
 

@@ -148,7 +148,7 @@ namespace PlatformanceBase
             if(CurrentCheckPointManager.SnapToActiveCheckpoint(this))
             {
                 m_nbHits++;               
-                PlatformBaseAudio.Instance.PlaySoundEffect((int) PlatformBaseSounds.HeroSound);
+                PlatformBaseAudio.Instance.PlaySoundEffect((int) PlatformBaseSounds.Hit);
 
                 //Show hit fx
                 CurrentHitFx.LocalPosition = tempOldPosition + m_hitFXOffset;

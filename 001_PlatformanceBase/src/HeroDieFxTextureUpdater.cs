@@ -39,7 +39,7 @@ namespace PlatformanceBase
             // animation keeps looping.
             if(CurrentFx.Visible)
             {
-                m_hero.GameStatus = EGameStatus.AfterDieFxShowed;
+                m_hero.GameStatus = EGameStatus.Over;
                 CurrentFx.Visible = false;
             }
         }

@@ -26,7 +26,7 @@ namespace PlatformanceBase
             Hero a_hero,
             Vector2 a_gravity,
 			Vector2 a_injectedSpeed,
-            bool a_repulse
+            bool a_repulse = false
             )
             : base(content, pictureName, collisionName, clusterSet, a_hero, a_repulse)
         {
@@ -69,7 +69,7 @@ namespace PlatformanceBase
             // With repulse enabled, a bottom contact parents the collider to the ladder and turns
             // off its gravity.
             if (m_repulse
-                && collisionStruct.Direction == ECollisionDirection.Bottom)
+                && collisionStruct.Direction == ECollisionDirection.Down)
             {
                 a_collider.Parent = this;
                 collisionStruct.ToParent = true;

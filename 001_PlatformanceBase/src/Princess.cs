@@ -31,12 +31,12 @@ namespace PlatformanceBase
             Hero tempHero = a_collider as Hero;
             // Pausing and setting the completion happen only on the first contact. Later frames
             // just keep the status.
-            if(tempHero.GameStatus != EGameStatus.Princess)
+            if(tempHero.GameStatus != EGameStatus.Success)
             {
                 Time.Pause();
                 tempHero.Completion.SetPrincess();
             }
-            tempHero.GameStatus = EGameStatus.Princess;
+            tempHero.GameStatus = EGameStatus.Success;
             
             return true;
         }

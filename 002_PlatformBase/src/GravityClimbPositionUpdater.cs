@@ -54,7 +54,7 @@ namespace PlatformBase
 				// Jumps off the wall with a horizontal speed of 6 times the input and a small
 				// upward kick.
 				Speed = new Vector2(6f * a_moveX, -2.0f);
-				PlatformBaseAudio.Instance.PlaySoundEffect((int)EPlatformBaseSoundBanks.Jump);
+				PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseSounds.Jump);
 				IsCatching = false;
 			}
 		}

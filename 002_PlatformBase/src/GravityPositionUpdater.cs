@@ -27,7 +27,7 @@ namespace PlatformBase
         private bool m_handleGravity;
         private bool m_isActive;
 
-        public GravityPositionUpdater(Vector2 a_initialPosition, Vector2 a_initialSpeed, float a_acceleration, Vector2 a_gravity, float a_friction, float a_maxHoriSpeed, float a_maxVertSpeed)
+        public GravityPositionUpdater(Vector2 a_initialPosition, Vector2 a_initialSpeed, float a_acceleration, Vector2 a_gravity, float a_friction = 1f, float a_maxHoriSpeed = float.MaxValue, float a_maxVertSpeed = float.MaxValue)
         {
             m_position = a_initialPosition;
             m_speed = a_initialSpeed;

@@ -15,14 +15,7 @@ namespace PlatformBase
         Left = 4
     }
 
-    public interface ICollisionUpdater : IUpdatable
+    public partial interface ICollisionUpdater : IUpdatable
     {
-        CollisionStruct GetCollisionStruct();
-        /// <summary>
-        /// Gives the struct back through an out parameter instead of a returned copy.
-        /// </summary>
-        void GrabCollisionStruct(out CollisionStruct a_collisionStruct);
-
-        void SetCollisionStruct(CollisionStruct a_collisionStruct);
     }
 }

@@ -5,7 +5,7 @@ namespace PlatformBase
     /// <summary>
     /// Interface to manage a collidable's collision updating.
     /// </summary>
-    public interface ICollisionUpdater
+    public partial interface ICollisionUpdater
     {
         /// <summary>
         /// The collidable owns this updater; the collider is swapped in before each Update.

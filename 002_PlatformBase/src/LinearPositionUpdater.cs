@@ -65,7 +65,7 @@ namespace PlatformBase
             m_dir = m_dir / (float)Math.Sqrt(length);
         }
 
-        public LinearPositionUpdater(Vector2 a_initialPosition, float a_speed, Vector2 a_limit1, Vector2 a_limit2, bool a_biDir)
+        public LinearPositionUpdater(Vector2 a_initialPosition, float a_speed, Vector2 a_limit1, Vector2 a_limit2, bool a_biDir = false)
             : this(new LinearPositionUpdaterParams(a_initialPosition, a_speed, a_limit1, a_limit2, a_biDir), true)
         { }
 

@@ -44,7 +44,7 @@ namespace PlatformBase
 			if ((collisionStruct.Direction == ECollisionDirection.Down) && (collisionStruct.CollisionColor == Collidable.AnchorColor))
 			{
 				a_collider.TestAndHandleJump();
-				PlatformBaseAudio.Instance.PlaySoundEffect((int)EPlatformBaseSoundBanks.Jump);
+				PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseSounds.Jump);
 			}
 		}
 

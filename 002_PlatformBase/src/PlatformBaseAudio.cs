@@ -8,7 +8,7 @@ namespace PlatformBase
     {
 		/// <summary>
 		/// The order of these arrays sets the bank indices. The sound list has to stay aligned with
-		/// EPlatformBaseSoundBanks, for example Jump.
+		/// PlatformBaseSounds, for example Jump.
 		/// </summary>
 		private static string[] musicNames = new string[] { "audio/waves/musics/win", "audio/waves/musics/demoOver" };
 		private static string[] soundNames = new string[] { "audio/waves/sounds/hit", "audio/waves/sounds/jump", "audio/waves/sounds/springJump" };

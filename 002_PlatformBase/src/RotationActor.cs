@@ -12,7 +12,7 @@ public class RotationActor : Clusterizable
 	{
 		protected float m_speed;
 
-		public RotationActor(ContentManager content, string pictureName, string collisionName, ClusterSet clusterSet, Collider a_collider, float a_speed, int a_rotationCenterX, int a_rotationCenterY)
+		public RotationActor(ContentManager content, string pictureName, string collisionName, ClusterSet clusterSet, Collider a_collider, float a_speed, int a_rotationCenterX = -1, int a_rotationCenterY = -1)
 			: base(content, pictureName, collisionName, clusterSet)
 		{
 			m_speed = a_speed;

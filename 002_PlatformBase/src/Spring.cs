@@ -28,7 +28,7 @@ namespace PlatformBase
                     // sound plays.
                     if (!m_soundPlayed)
                     {
-                        PlatformBaseAudio.Instance.PlaySoundEffect(PlatformBaseSounds.SpringJump);
+                        PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseSounds.SpringJump);
                         m_soundPlayed = true;
                         return true;
                     }
