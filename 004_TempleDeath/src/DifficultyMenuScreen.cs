@@ -40,7 +40,7 @@ namespace TempleDeath
 
             // Remain builds play entries; any other mode builds scoreboard entries with score
             // icons. Both branches must leave all three locals assigned.
-            if( m_mode == EDifficultyMenuScreen.Remain )   // Standard
+            if( m_mode == EDifficultyMenuScreen.Game )   // Standard
             {
                 easyGameMenuEntry = 
                     new MenuEntryIconWithText( Content.Load<Texture2D>( "textures/frontend/menuIcon_Easy" ),
@@ -146,7 +146,7 @@ namespace TempleDeath
         {
             // Remain is the play mode; every other mode falls through to a high-score board for
             // the chosen level.
-            if( m_mode == EDifficultyMenuScreen.Remain )
+            if( m_mode == EDifficultyMenuScreen.Game )
             {
                 // Layouter for the intro cinematic's own entries: grid of 6 with 150 by 150
                 // spacing, anchored at NextPos.

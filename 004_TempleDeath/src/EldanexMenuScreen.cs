@@ -70,14 +70,14 @@ namespace TempleDeath
       heroPositionAnim = new AnimationFloat (-600, 0, 1500);
       // Both slides end at x = 0 and stop there; the hero takes 1500 ms and the platform
       // background 1000 ms, so the background settles first.
-      heroPositionAnim.PlayingMode       = Animation.PlayMode.ONESHOT;
-      heroPositionAnim.InterpolationType = Animation.Interpolation.LINEAR;
+      heroPositionAnim.PlayingMode       = Animation.PlayMode.Single;
+      heroPositionAnim.InterpolationType = Animation.Interpolation.Linear;
       heroPositionAnim.Play ();
 
       // animation for the platform background
       platBGAnim = new AnimationFloat (-600, 0, 1000);
-      platBGAnim.PlayingMode       = Animation.PlayMode.ONESHOT;
-      platBGAnim.InterpolationType = Animation.Interpolation.LINEAR;
+      platBGAnim.PlayingMode       = Animation.PlayMode.Single;
+      platBGAnim.InterpolationType = Animation.Interpolation.Linear;
       platBGAnim.Play ();
 
       // Added after the base content so the exception entry comes after the base entries.

@@ -176,17 +176,17 @@ namespace TempleDeath
 
             backgroundTexture = content.Load<Texture2D>("textures/backgrounds/endBackground");
             DifficultyLevelTexture = content.Load<Texture2D>(m_DifficultyLevelTexture[(int)m_gamerLevel]);
-            if (m_hero.GameStatus == EGameStatus.GameOver)
+            if (m_hero.GameStatus == EGameStatus.Over)
             {
-                PlatformanceBaseAudio.Instance.PlaySoundEffect((int)PlatformanceBaseAudio.ESoundEffect.DeathJingle01);
+                PlatformanceBaseAudio.Instance.PlaySoundEffect((int)PlatformanceBaseSounds.Die);
                 // Completion value must be a valid index into both game-over arrays.
                 m_pictureTexture = content.Load<Texture2D>(m_GameOverPictures[m_hero.Completion.GetValue()]);
                 m_endingText = m_gameOverTexts[m_hero.Completion.GetValue()];
             }
-            else if ( m_hero.GameStatus == EGameStatus.Exiting )
+            else if ( m_hero.GameStatus == EGameStatus.Success )
             {
                 BaseAudio.Instance.StopMusic();
-                PlatformBaseAudio.Instance.PlayMusic((int)PlatformBaseAudio.ESongNames.Success_Jingle);
+                PlatformBaseAudio.Instance.PlayMusic((int)PlatformBaseMusics.Win);
                 m_pictureTexture = content.Load<Texture2D>(ComputeSuccessEndingTexurePathAndText());
                 // Rewards are recorded only on success, and again each time this content loads.
                 TempleDeathSingleton.RewardsManager.Win( m_gamerLevel , m_hero.NbHits );
@@ -196,7 +196,7 @@ namespace TempleDeath
             {
                 // Pauses rather than stops the level music, unlike the success path.
                 PlatformanceBaseAudio.Instance.PauseMusic();
-                PlatformBaseAudio.Instance.PlayMusic((int)PlatformBaseAudio.ESongNames.HiScores);
+                PlatformBaseAudio.Instance.PlayMusic((int)PlatformBaseMusics.DemoOver);
                 m_pictureTexture = content.Load<Texture2D>(m_DemoOverPicture);
                 m_endingText = m_demoOverText;
             }

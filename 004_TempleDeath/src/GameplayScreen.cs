@@ -176,12 +176,12 @@ namespace TempleDeath
 						// gameover because demo level reached
 						m_hero.Completion.Equals(m_hero.Completion.GetLeavePrincess());
 						// In trial mode, reaching the end of the demo ends the run as a game over.
-						m_hero.GameStatus = EGameStatus.GameOver;
+						m_hero.GameStatus = EGameStatus.Over;
 					}
 					else
 					{
 						// ending screen displayed
-						m_hero.GameStatus = EGameStatus.Normal;
+						m_hero.GameStatus = EGameStatus.Running;
 						// Undoes the Time.Pause done when the ending demo screen was pushed.
 						Time.Resume();
 						BaseAudio.Instance.PlayMusic(1);
@@ -199,9 +199,9 @@ namespace TempleDeath
 				
 				// Any status other than Normal ends or interrupts the run, and this check runs on
 				// the same frame as the update that set it.
-				if (m_hero.GameStatus != EGameStatus.Normal)
+				if (m_hero.GameStatus != EGameStatus.Running)
 				{
-					if (m_hero.GameStatus == EGameStatus.EndingDemo)
+					if (m_hero.GameStatus == EGameStatus.DemoOver)
 					{
 						// display ending screen after behind looking at level for few seconds
 						m_hasShownEndingDemoScreen = true;
@@ -217,7 +217,7 @@ namespace TempleDeath
 
 						Storage.Instance.StartSaving();
 						
-						if(m_hero.GameStatus == EGameStatus.GameOver)
+						if(m_hero.GameStatus == EGameStatus.Over)
 						{
 							TempleDeathSingleton.FlopwardsManager.HeroGhosted(m_level);
 						}
@@ -249,7 +249,7 @@ namespace TempleDeath
 		/// </summary>
 		private void AddHighscore()
 		{
-			ENetworkStatus networkStatus = ENetworkStatus.Offlined;
+			ENetworkStatus networkStatus = ENetworkStatus.Local;
 			string name = "";
 
 			Storage.GetGamerAndNetworkInfo(ControllingPlayer.Value, ref name, ref networkStatus);
@@ -389,7 +389,7 @@ namespace TempleDeath
 							if(systemInputHandler.OnlyResolveAButtonIfHasBeenReleased())
 							{
 								if(
-									(input.IsNewButtonPress(Buttons.A, ControllingPlayer, ref pressingPlayerIndex)
+									(input.IsNewButtonPress(Buttons.A, ControllingPlayer, out pressingPlayerIndex)
 									|| keyboardState.IsKeyDown(Keys.Space))
 								)
 								{

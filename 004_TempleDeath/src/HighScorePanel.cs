@@ -44,7 +44,7 @@ namespace TempleDeath
             string title = "";
             // The display labels are shifted one step up from the enum names: Medium shows as
             // Hardcore and HardCore as Insane. Any other level leaves the label null.
-            if (m_gamerLevel == EGamerLevel.Normal) 
+            if (m_gamerLevel == EGamerLevel.Easy) 
                 m_displayedGamerLevel = "Normal";
 
             if (m_gamerLevel == EGamerLevel.Medium)

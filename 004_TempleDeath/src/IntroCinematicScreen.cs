@@ -14,7 +14,6 @@ namespace TempleDeath
   using Microsoft.Xna.Framework.Graphics;
   using Microsoft.Xna.Framework.Input;
   using Microsoft.Xna.Framework.Media;
-  using Microsoft.Xna.Framework.Storage;
 
   /// <summary>
   /// Intro story screen played before the chosen level; its single Start entry opens the loading
@@ -66,14 +65,14 @@ namespace TempleDeath
       savagesPositionAnim = new AnimationFloat (-300, 1300, 8000);
       // Both runs repeat over the same 8000 ms, so hero and savages cross the screen in step, the
       // savages starting 300 px ahead of the hero.
-      savagesPositionAnim.PlayingMode       = Animation.PlayMode.REPEATER;
-      savagesPositionAnim.InterpolationType = Animation.Interpolation.POLYIN;
+      savagesPositionAnim.PlayingMode       = Animation.PlayMode.Looping;
+      savagesPositionAnim.InterpolationType = Animation.Interpolation.Cubic;
       savagesPositionAnim.Play ();
 
       // animation for the hero
       heroPositionAnim = new AnimationFloat (-600, 1200, 8000);
-      heroPositionAnim.PlayingMode       = Animation.PlayMode.REPEATER;
-      heroPositionAnim.InterpolationType = Animation.Interpolation.POLYIN;
+      heroPositionAnim.PlayingMode       = Animation.PlayMode.Looping;
+      heroPositionAnim.InterpolationType = Animation.Interpolation.Cubic;
       heroPositionAnim.Play ();
 
       // font

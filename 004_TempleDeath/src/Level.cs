@@ -837,7 +837,7 @@ namespace TempleDeath
                                               m_clusterSet, CurrentHero);
                 // The radius is half the platform width, and the fireball turns pi per time unit
                 // around the sub-lift.
-                CircularPositionUpdater fireBall1PositionUpdater = new CircularPositionUpdater(new Vector2(0, 0), MathHelper.Pi, subLift.PictureTex.Width / 2, CircularPositionUpdater.ECircularPlatformType.ECircularPlatformType_Left);
+                CircularPositionUpdater fireBall1PositionUpdater = new CircularPositionUpdater(new Vector2(0, 0), MathHelper.Pi, subLift.PictureTex.Width / 2, CircularPositionUpdater.ECircularPlatformType.CounterClockWise);
                 fireBall1.Parent = subLift;
                 fireBall1.PositionUpdater = fireBall1PositionUpdater;
                 NearDynamicObjects.Add(fireBall1);
@@ -1370,7 +1370,7 @@ namespace TempleDeath
 
             nbPassesPerUnit = 1.0f;
             AdaptFloat(ref nbPassesPerUnit, 0.65f, 1.0f, 1.0f);
-            CircularPositionUpdater poolPlatformChildPositionUpdater = new CircularPositionUpdater(new Vector2(0, 0), nbPassesPerUnit * MathHelper.Pi / 2.0f, 30, CircularPositionUpdater.ECircularPlatformType.ECircularPlatformType_Left);
+            CircularPositionUpdater poolPlatformChildPositionUpdater = new CircularPositionUpdater(new Vector2(0, 0), nbPassesPerUnit * MathHelper.Pi / 2.0f, 30, CircularPositionUpdater.ECircularPlatformType.CounterClockWise);
             poolPlatformChild.Parent = poolPlatform;
             poolPlatformChild.PositionUpdater = poolPlatformChildPositionUpdater;
             NearDynamicObjects.Add(poolPlatformChild);
@@ -1806,7 +1806,7 @@ namespace TempleDeath
                                                                                                                                                          1, null, "textures/sprites/Bullet/arrowR", "textures/sprites/Bullet/arrowR", m_clusterSet, CurrentHero);
                                                                                                         FarestDynamicObjects.Add(blowGunChaser3);
                                                                                                     }
-                                                                                                }));
+                                                                                                }), GameplayScreen.m_PlayerIndex);
                                                                 });
             princess.CurrentContactTrigger = returnTrigger;
 
@@ -2338,7 +2338,7 @@ namespace TempleDeath
         {
             base.HandleContact(a_collider, ref collisionStruct);
 
-            if (collisionStruct.Direction == ECollisionDirection.DirectionDown)
+            if (collisionStruct.Direction == ECollisionDirection.Down)
             {
                 a_collider.Parent = this;
                 collisionStruct.ToParent = true;
@@ -2532,10 +2532,10 @@ namespace TempleDeath
         {
             // A jump is accepted only while standing on something (down contact). The jump sound
             // plays whatever TestAndHandleJump decides.
-            if (collisionStruct.Direction == ECollisionDirection.DirectionDown)
+            if (collisionStruct.Direction == ECollisionDirection.Down)
             {
                 a_collider.TestAndHandleJump();
-                PlatformBaseAudio.Instance.PlaySoundEffect(ESoundEffect.Jumping);
+                PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseSounds.Jump);
             }
         }
         public virtual void HandleAPressed(Collider a_collider, CollisionStruct collisionStruct, float a_value) { }

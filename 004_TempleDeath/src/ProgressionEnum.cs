@@ -24,7 +24,8 @@ namespace TempleDeath
     {
         Easy,
         Medium,
-        HardCore
+        HardCore,
+        INVALID = -1
     }
 
     /// <summary>

@@ -49,7 +49,7 @@ namespace TempleDeath
             m_fireFX = new TextureEmitorFX
                 (m_fireTex,                              // textureEmitorFX
                 30,                             // int nbItems
-                Animation.PlayMode.Cycle,       // Animation.PlayMode playMode
+                Animation.PlayMode.Looping,       // Animation.PlayMode playMode
                 Animation.Interpolation.Linear, // Animation.Interpolation type
                 new Vector2(200,300),                     // Vector2 beginPosMin
                 new Vector2(1080,300),                    // Vector2 beginPosMax
@@ -68,7 +68,7 @@ namespace TempleDeath
             m_dropsFX = new TextureEmitorFX
                 (menuDropTexture,                     // textureEmitorFX
                 50,                               // int nbItems
-                Animation.PlayMode.Cycle,         // Animation.PlayMode playMode
+                Animation.PlayMode.Looping,         // Animation.PlayMode playMode
                 Animation.Interpolation.Linear,   // Animation.Interpolation type
                 new Vector2(300, 420),            // Vector2 beginPosMin
                 new Vector2(980, 420),            // Vector2 beginPosMax

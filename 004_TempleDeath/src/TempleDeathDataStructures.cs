@@ -1,5 +1,4 @@
 using BaseDataTypes;
-using Base.GamerDataSafeStorageTypes;
 
 namespace TempleDeath
 {

@@ -14,7 +14,7 @@ namespace TempleDeath
 		{
 			// The array is sized by the enum, so each new reward needs a NUMBER_OF_REWARDS entry
 			// before it and a RegisterReward call here.
-			ms_rewardsArray = new BaseRewardItem[(int)(EGameRewards.NUMBER_OF_REWARDS)];
+			ms_rewardsArray = new BaseRewardItem[(int)(ERewardStatus.Count)];
 
 			m_msgBackground = a_content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("textures/frontend/rewardMsgBackground");
 
@@ -22,55 +22,55 @@ namespace TempleDeath
 			
 			var position = new Microsoft.Xna.Framework.Point(166, 90);
 			
-			RegisterReward((int)(EGameRewards.POSTCARD),
+			RegisterReward((int)(ERewardStatus.PostCard),
 			               new RewardItemBool("Congratulations! You unlocked the - SIGNED POST CARD - reward !!!", Microsoft.Xna.Framework.Color.White, position,
 			                            "textures/backgrounds/rewards/R_postcard", "PostCard",
 			                            "DETAILS", new Microsoft.Xna.Framework.Point(480, 151),
 			                            GamerProgression.ms_gamerProgression.Rewards.PostCard));
 
-			RegisterReward((int)(EGameRewards.PHOTO),
+			RegisterReward((int)(ERewardStatus.Photo),
 			               new RewardItemBool("Congratulations! You unlocked the - SIGNED PHOTO - reward !!!", Microsoft.Xna.Framework.Color.White, position,
 			                            "textures/backgrounds/rewards/R_photo", "PostCard",
 			                            "DETAILS", new Microsoft.Xna.Framework.Point(660, 127),
 			                            GamerProgression.ms_gamerProgression.Rewards.Photo));
 
-			RegisterReward((int)(EGameRewards.POSTER),
+			RegisterReward((int)(ERewardStatus.Poster),
 			               new RewardItemBool("Congratulations! You unlocked the - SIGNED POSTER - reward !!!", Microsoft.Xna.Framework.Color.White, position,
 			                            "textures/backgrounds/rewards/R_poster", "Poster",
 			                            "DETAILS", new Microsoft.Xna.Framework.Point(828, 99),
 			                            GamerProgression.ms_gamerProgression.Rewards.Poster));
 
-			RegisterReward((int)(EGameRewards.WHITE_BRA),
+			RegisterReward((int)(ERewardStatus.WhiteBra),
 			               new RewardItemBool("Congratulations! You unlocked the - WHITE BRA - reward !!!", Microsoft.Xna.Framework.Color.White, position,
 			                            "textures/backgrounds/rewards/R_whiteBra", "WhiteBra",
 			                            "DETAILS", new Microsoft.Xna.Framework.Point(504, 319),
 			                            GamerProgression.ms_gamerProgression.Rewards.WhiteBra));
 
-			RegisterReward((int)(EGameRewards.BLACK_BRA),
+			RegisterReward((int)(ERewardStatus.BlackBra),
 			               new RewardItemBool("Congratulations! You unlocked the - BLACK BRA - reward !!!", Microsoft.Xna.Framework.Color.White, position,
 			                            "textures/backgrounds/rewards/R_blackBra", "BlackBra",
 			                            "DETAILS", new Microsoft.Xna.Framework.Point(660, 303),
 			                            GamerProgression.ms_gamerProgression.Rewards.BlackBra));
 
-			RegisterReward((int)(EGameRewards.WHITE_PINK_BRA),
+			RegisterReward((int)(ERewardStatus.PinkBra),
 			               new RewardItemBool("Congratulations! You unlocked the - PINK AND GOLD BRA - reward !!!", Microsoft.Xna.Framework.Color.White, position,
 			                            "textures/backgrounds/rewards/R_pinkBra", "PinkBra",
 			                            "DETAILS", new Microsoft.Xna.Framework.Point(860, 287),
 			                            GamerProgression.ms_gamerProgression.Rewards.PinkBra));
 
-			RegisterReward((int)(EGameRewards.MOVIE_STAR),
+			RegisterReward((int)(ERewardStatus.MovieStar),
 			               new RewardItemBool("Congratulations! You unlocked the - MOVIE STAR - reward !!!", Microsoft.Xna.Framework.Color.White, position,
 			                            "textures/backgrounds/rewards/R_hearts", "MovieStar",
 			                            "DETAILS", new Microsoft.Xna.Framework.Point(489, 486),
 			                            GamerProgression.ms_gamerProgression.Rewards.MovieStar));
 
-			RegisterReward((int)(EGameRewards.SUPER_STAR),
+			RegisterReward((int)(ERewardStatus.SuperStar),
 			               new RewardItemBool("Congratulations! You unlocked the - SUPER STAR - reward !!!", Microsoft.Xna.Framework.Color.White, position,
 			                            "textures/backgrounds/rewards/R_cash", "SuperStar",
 			                            "DETAILS", new Microsoft.Xna.Framework.Point(656, 491),
 			                            GamerProgression.ms_gamerProgression.Rewards.SuperStar));
 
-			RegisterReward((int)(EGameRewards.ETERNEL_STAR),
+			RegisterReward((int)(ERewardStatus.EternalStar),
 			               new RewardItemBool("Congratulations! You unlocked the - ETERNAL STAR - reward !!!", Microsoft.Xna.Framework.Color.White, position,
 			                            "textures/backgrounds/rewards/R_heartsCash", "EternalStar",
 			                            "DETAILS", new Microsoft.Xna.Framework.Point(820, 463),
@@ -102,43 +102,43 @@ namespace TempleDeath
 				case EGamerLevel.Easy:
 					if (a_nbHits >= 30)
 					{
-						ProcessRewardAndSaveIfNeeded((int)EGameRewards.POSTCARD);
+						ProcessRewardAndSaveIfNeeded((int)ERewardStatus.PostCard);
 					}
 					else if (a_nbHits > 0)
 					{
-						ProcessRewardAndSaveIfNeeded((int)EGameRewards.WHITE_BRA);
+						ProcessRewardAndSaveIfNeeded((int)ERewardStatus.WhiteBra);
 					}
 					else
 					{
-						ProcessRewardAndSaveIfNeeded((int)EGameRewards.MOVIE_STAR);
+						ProcessRewardAndSaveIfNeeded((int)ERewardStatus.MovieStar);
 					}
 					break;
 				case EGamerLevel.Medium:
 					if (a_nbHits >= 30)
 					{
-						ProcessRewardAndSaveIfNeeded((int)EGameRewards.PHOTO);
+						ProcessRewardAndSaveIfNeeded((int)ERewardStatus.Photo);
 					}
 					else if (a_nbHits > 0)
 					{
-						ProcessRewardAndSaveIfNeeded((int)EGameRewards.BLACK_BRA);
+						ProcessRewardAndSaveIfNeeded((int)ERewardStatus.BlackBra);
 					}
 					else
 					{
-						ProcessRewardAndSaveIfNeeded((int)EGameRewards.SUPER_STAR);
+						ProcessRewardAndSaveIfNeeded((int)ERewardStatus.SuperStar);
 					}
 					break;
 				case EGamerLevel.HardCore:
 					if (a_nbHits >= 30)
 					{
-						ProcessRewardAndSaveIfNeeded((int)EGameRewards.POSTER);
+						ProcessRewardAndSaveIfNeeded((int)ERewardStatus.Poster);
 					}
 					else if (a_nbHits > 0)
 					{
-						ProcessRewardAndSaveIfNeeded((int)EGameRewards.WHITE_PINK_BRA);
+						ProcessRewardAndSaveIfNeeded((int)ERewardStatus.PinkBra);
 					}
 					else
 					{
-						ProcessRewardAndSaveIfNeeded((int)EGameRewards.ETERNEL_STAR);
+						ProcessRewardAndSaveIfNeeded((int)ERewardStatus.EternalStar);
 					}
 					break;
 			}

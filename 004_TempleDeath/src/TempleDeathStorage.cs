@@ -67,7 +67,7 @@ namespace TempleDeath
 				}
 
 				// Index 0 gives -100 hits, -500 s and completion 1; index 33 gives -67, -335 and
-				// 5. Later entries rank lower.
+				// 5. Later entries rank higher.
 				hs = new Highscore(now, names[i], levelStr, -100 + i, i*5-500, (int)(i*0.15f)+1, "");
 
 				onlineHighscores.Add(hs);
