@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.IO.IsolatedStorage;
+using System.Linq;
+using System.Reflection;
+using Base;
+using Highscores2;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+// One game, one GL context and shared statics at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TempleDeath.Tests
+{
+    /// <summary>
+    /// The real game, but for the splash's three-second wait. Frames are run by MonoGame's own
+    /// loop (RunOneFrame); keys are held through the keyboard state MonoGame reads.
+    /// </summary>
+    public class TestGame : TempleDeathGameStateManagementGame
+    {
+        private readonly List<Keys> m_keys = new List<Keys>();
+
+        public TestGame()
+        {
+            // Replaces the key list the window fills, so only the test presses keys.
+            typeof(Keyboard).GetMethod("SetKeys", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { m_keys });
+        }
+
+        protected override ScreenManager CreateScreenManager(Game game)
+        {
+            return new TestScreenManager(this);
+        }
+
+        public ScreenManager Screens
+        {
+            get { return screenManager; }
+        }
+
+        public GameScreen Top
+        {
+            get { return screenManager.GetScreens().Last(); }
+        }
+
+        /// <summary>
+        /// A menu's entries, which it keeps to itself.
+        /// </summary>
+        public static IList<MenuEntry> Entries(MenuScreen a_menu)
+        {
+            return (IList<MenuEntry>)typeof(MenuScreen).GetField("m_menuEntries", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(a_menu);
+        }
+
+        public static int Selected(MenuScreen a_menu)
+        {
+            return (int)typeof(MenuScreen).GetField("m_selectedEntry", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(a_menu);
+        }
+
+        public T Find<T>() where T : GameScreen
+        {
+            return screenManager.GetScreens().OfType<T>().LastOrDefault();
+        }
+
+        /// <summary>
+        /// Starts the game (Initialize, LoadContent) and lets the first screens come on.
+        /// </summary>
+        public TestGame Start()
+        {
+            RunOneFrame();
+            Frames(40);
+            return this;
+        }
+
+        public void Frames(int a_count)
+        {
+            for (int i = 0; i < a_count; i++)
+                RunOneFrame();
+        }
+
+        /// <summary>
+        /// Holds the keys for one frame, releases them, then lets the screens settle.
+        /// </summary>
+        public void Press(params Keys[] a_keys)
+        {
+            m_keys.AddRange(a_keys);
+            RunOneFrame();
+            m_keys.Clear();
+            Frames(40);
+        }
+
+        public void Hold(params Keys[] a_keys)
+        {
+            m_keys.AddRange(a_keys);
+        }
+
+        public void ReleaseAll()
+        {
+            m_keys.Clear();
+        }
+
+        /// <summary>
+        /// Leaves the game as the program does, through Game.Exit (OnExiting saves).
+        /// </summary>
+        public void ExitAndDispose()
+        {
+            Exit();
+            RunOneFrame();
+            Dispose();
+        }
+    }
+
+    public class TestScreenManager : ScreenManagerTempleDeath
+    {
+        public TestScreenManager(Game game)
+            : base(game)
+        {
+        }
+
+        public override void SplashScreenSleep()
+        {
+        }
+    }
+
+    /// <summary>
+    /// What a test starts from: the first run of the program on a new machine.
+    /// </summary>
+    public static class Fresh
+    {
+        public static void Machine()
+        {
+            using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
+            {
+                foreach (string file in store.GetFileNames("*"))
+                    store.DeleteFile(file);
+                foreach (string dir in store.GetDirectoryNames("*"))
+                {
+                    foreach (string file in store.GetFileNames(dir + "/*"))
+                        store.DeleteFile(dir + "/" + file);
+                    store.DeleteDirectory(dir);
+                }
+            }
+            Program();
+        }
+
+        /// <summary>
+        /// A new start of the program: the statics a process would begin with.
+        /// </summary>
+        public static void Program()
+        {
+            Storage.Instance = null;
+            Network.Instance = null;
+            Guide.IsTrialMode = true;
+            foreach (PlayerIndex index in new[] { PlayerIndex.One, PlayerIndex.Two, PlayerIndex.Three, PlayerIndex.Four })
+                SignedInGamer.SignedInGamers.SignIn(index, null);
+            ScreenManager.ms_drawNetworkDebugInfos = false;
+            ExceptionHandler.StoreExceptionInfos = false;
+        }
+    }
+}
