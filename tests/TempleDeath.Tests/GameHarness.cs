@@ -100,12 +100,15 @@ namespace TempleDeath.Tests
         }
 
         /// <summary>
-        /// Leaves the game as the program does, through Game.Exit (OnExiting saves).
+        /// Leaves the game as the program does, through Game.Exit (OnExiting saves). Game.Run
+        /// raises OnExiting (DoExiting) once its loop ends; RunOneFrame never does, so it is
+        /// raised here as Run would.
         /// </summary>
         public void ExitAndDispose()
         {
             Exit();
             RunOneFrame();
+            typeof(Game).GetMethod("DoExiting", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
             Dispose();
         }
     }
@@ -155,6 +158,8 @@ namespace TempleDeath.Tests
                 SignedInGamer.SignedInGamers.SignIn(index, null);
             ScreenManager.ms_drawNetworkDebugInfos = false;
             ExceptionHandler.StoreExceptionInfos = false;
+            // A process starts with the player at full volume (BaseAudio records it as the level of "On").
+            Microsoft.Xna.Framework.Media.MediaPlayer.Volume = 1f;
         }
     }
 }
