@@ -1,0 +1,193 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Base;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using Xunit;
+
+namespace TempleDeath.Tests
+{
+    public class MenuPagesTests
+    {
+        // Main menu icons in trial: Play, Scores, Rewards, Options, Eldanex, Buy.
+        private const int OptionsIcon = 3;
+        private const int EldanexIcon = 4;
+        private const int BuyIcon = 5;
+
+        [Fact]
+        public void TheMusicOptionTurnsTheMusicOffAndTheNextStartAppliesTheSavedChoice()
+        {
+            Fresh.Machine();
+            using (TestGame game = new TestGame().Start())
+            {
+                OpenIcon(game, OptionsIcon);
+                MusicMenuEntry music = (MusicMenuEntry)TestGame.Entries(Assert.IsType<OptionsMenuScreen>(game.Top))[0];
+                Assert.Equal("Music is On", music.Text);
+                Tap(game, Keys.Enter);
+                Assert.Equal("Music is Off", music.Text);
+                Assert.Equal(VolumeStates.Off, MusicMenuEntry.CurrentVolume);
+                Assert.True(MediaPlayer.Volume < 0.001f);
+                game.ExitAndDispose();
+            }
+
+            Fresh.Program();
+            using (TestGame game = new TestGame().Start())
+            {
+                // Applied at the start, before anyone opens the options.
+                Assert.True(MediaPlayer.Volume < 0.001f);
+                OpenIcon(game, OptionsIcon);
+                MusicMenuEntry music = (MusicMenuEntry)TestGame.Entries(Assert.IsType<OptionsMenuScreen>(game.Top))[0];
+                Assert.Equal("Music is Off", music.Text);
+                Tap(game, Keys.Enter);
+                Assert.Equal("Music is On", music.Text);
+                Assert.Equal(1f, MediaPlayer.Volume);
+                Assert.Equal(VolumeStates.On, GamerProgression.ms_gamerProgression.Options.Volume);
+            }
+        }
+
+        [Fact]
+        public void TheBuyIconInTrialAnswersMustBeSignedInAndTheGameStaysInTrial()
+        {
+            Fresh.Machine();
+            using (TestGame game = new TestGame().Start())
+            {
+                int recorded = ExceptionHandler.GetExceptionsNumber();
+                OpenIcon(game, BuyIcon);
+                MessageBoxScreen box = Assert.IsType<MessageBoxScreen>(game.Top);
+                Assert.Contains("must be signed-in", Field<string>(box, "message"));
+
+                game.Press(Keys.Enter);
+                MainMenuScreen menu = Assert.IsType<MainMenuScreen>(game.Top);
+                Assert.Equal(ScreenState.Active, menu.ScreenState);
+                Assert.True(GameStateManagementGame.IsTrialMode());
+                Assert.Equal(6, TestGame.Entries(menu).Count);
+                // Recording is off until the Eldanex combo turns it on.
+                Assert.Equal(recorded, ExceptionHandler.GetExceptionsNumber());
+            }
+        }
+
+        [Fact]
+        public void TheEldanexPageSlidesInAndItsPadComboTogglesTheOverlayAndRecordsExceptionsForTheInfoScreen()
+        {
+            Fresh.Machine();
+            using (TestGame game = new TestGame().Start())
+            {
+                OpenIcon(game, EldanexIcon);
+                EldanexMenuScreen page = Assert.IsType<EldanexMenuScreen>(game.Top);
+                float strip = Field<AnimationFloat>(page, "platBGAnim").GetCurrentValue();
+                float hero = Field<AnimationFloat>(page, "heroPositionAnim").GetCurrentValue();
+                Assert.True(hero < strip && strip < 0, "the strip leads the hero in from the left");
+                // Both stop where their last frame took them, at most one frame's step past 0.
+                game.Frames(120);
+                strip = Field<AnimationFloat>(page, "platBGAnim").GetCurrentValue();
+                hero = Field<AnimationFloat>(page, "heroPositionAnim").GetCurrentValue();
+                Assert.InRange(strip, 0f, 10f);
+                Assert.InRange(hero, 0f, 10f);
+                game.Frames(5);
+                Assert.Equal(hero, Field<AnimationFloat>(page, "heroPositionAnim").GetCurrentValue());
+                Assert.Empty(TestGame.Entries(page));
+
+                InputState pad = new InputState();
+                PlayCombo(game, page, pad);
+                Assert.True(ScreenManager.ms_drawNetworkDebugInfos);
+                Assert.True(ExceptionHandler.StoreExceptionInfos);
+                Assert.Single(TestGame.Entries(page));
+                PlayCombo(game, page, pad);
+                Assert.False(ScreenManager.ms_drawNetworkDebugInfos);
+                Assert.True(ExceptionHandler.StoreExceptionInfos);
+                Assert.Single(TestGame.Entries(page));
+
+                // Something to record: the refused purchase, then back to the page.
+                Tap(game, Keys.Escape);
+                Tap(game, Keys.Right);
+                Tap(game, Keys.Enter);
+                Assert.IsType<MessageBoxScreen>(game.Top);
+                Tap(game, Keys.Enter);
+                game.Frames(10);
+                Tap(game, Keys.Left);
+                Tap(game, Keys.Enter);
+                page = Assert.IsType<EldanexMenuScreen>(game.Top);
+                Assert.Single(TestGame.Entries(page));
+
+                Tap(game, Keys.Enter);
+                ExceptionInfosScreen infos = Assert.IsType<ExceptionInfosScreen>(game.Top);
+                List<string> texts = Texts(Field<Controls.Control>(infos, "RootControl")).Select(t => t.Replace("\n", "")).ToList();
+                Assert.Contains("Exception used in a normal way => No bug to track", texts);
+                Assert.Contains(ExceptionHandler.GetExceptionsNumber().ToString(), texts);
+                game.Press(Keys.Escape);
+                Assert.Same(page, game.Top);
+            }
+        }
+
+        /// <summary>
+        /// Up, Left, Down, Right, X, Y, X, Right, Down, Left, Up on pad one, each pressed for a
+        /// frame and released for a frame.
+        /// </summary>
+        private static void PlayCombo(TestGame a_game, EldanexMenuScreen a_page, InputState a_pad)
+        {
+            Buttons[] combo = { Buttons.DPadUp, Buttons.DPadLeft, Buttons.DPadDown, Buttons.DPadRight, Buttons.X, Buttons.Y,
+                                Buttons.X, Buttons.DPadRight, Buttons.DPadDown, Buttons.DPadLeft, Buttons.DPadUp };
+            foreach (Buttons button in combo)
+            {
+                PadFrame(a_game, a_page, a_pad, button);
+                PadFrame(a_game, a_page, a_pad);
+            }
+        }
+
+        private static void PadFrame(TestGame a_game, GameScreen a_screen, InputState a_pad, params Buttons[] a_buttons)
+        {
+            a_pad.LastGamePadStates[0] = a_pad.CurrentGamePadStates[0];
+            a_pad.CurrentGamePadStates[0] = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, a_buttons);
+            a_screen.HandleInput(a_pad);
+            a_game.Frames(1);
+        }
+
+        /// <summary>
+        /// From the main menu's first icon, moves right to the icon and selects it.
+        /// </summary>
+        internal static void OpenIcon(TestGame a_game, int a_icon)
+        {
+            for (int i = 0; i < a_icon; i++)
+                Tap(a_game, Keys.Right);
+            Tap(a_game, Keys.Enter);
+            a_game.Frames(10);
+        }
+
+        /// <summary>
+        /// A key held for one frame, then released for one frame.
+        /// </summary>
+        internal static void Tap(TestGame a_game, Keys a_key)
+        {
+            a_game.Hold(a_key);
+            a_game.Frames(1);
+            a_game.ReleaseAll();
+            a_game.Frames(1);
+        }
+
+        internal static T Field<T>(object a_object, string a_name)
+        {
+            for (System.Type type = a_object.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(a_name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (field != null)
+                    return (T)field.GetValue(a_object);
+            }
+            throw new System.MissingFieldException(a_name);
+        }
+
+        /// <summary>
+        /// Every text a control tree shows.
+        /// </summary>
+        internal static IEnumerable<string> Texts(Controls.Control a_control)
+        {
+            Controls.TextControl text = a_control as Controls.TextControl;
+            if (text != null)
+                yield return text.Text;
+            for (int i = 0; i < a_control.ChildCount; i++)
+                foreach (string child in Texts(a_control[i]))
+                    yield return child;
+        }
+    }
+}
