@@ -4,6 +4,7 @@ using System.Linq;
 using Base;
 using Highscores2;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 using static TempleDeath.Tests.MenuPagesTests;
@@ -62,10 +63,9 @@ namespace TempleDeath.Tests
                 // Eight scores received from the network fill the table to its 20 rows.
                 for (int i = 0; i < 8; i++)
                     Storage.Instance.AddHighscore(new Highscore(new DateTime(2024, 5, 6), "Remote" + i, "Easy", -i, -100, (int)ECompletion.TheEnd, ""), ENetworkStatus.FromNetwork);
-                game.Frames(5);
                 board.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(29)), false, false);
                 Assert.Equal(12, Rows(board).Count);
-                board.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(1)), false, false);
+                board.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(2)), false, false);
                 before = Rows(board);
                 Assert.Equal(20, before.Count);
                 Assert.StartsWith("1 Remote0 TheEnd 0 1' 40''", before[0]);
@@ -81,6 +81,177 @@ namespace TempleDeath.Tests
             {
                 Assert.Equal(before, Rows(OpenBoard(game, 1, 0)));
             }
+        }
+
+        [Fact]
+        public void ASuccessEndingUnlocksTheRewardOfItsDifficultyAndDeathsAnnouncesItOnceAndTheRewardsPageShowsItAfterARestart()
+        {
+            Fresh.Machine();
+            using (TestGame game = new TestGame().Start())
+            {
+                GameplayScreen run = StartRun(game, 1);
+                PlatformanceBase.Hero hero = Field<PlatformanceBase.Hero>(run, "m_hero");
+                hero.NbHits = 12;
+                hero.GameStatus = PlatformBase.EGameStatus.Success;
+                FramesUntil(game, () => game.Find<EndingScreen>() != null);
+
+                BBRewards rewards = GamerProgression.ms_gamerProgression.Rewards;
+                Assert.Equal(new[] { (int)ERewardStatus.BlackBra }, Earned(TempleDeathSingleton.RewardsManager));
+                // Its banner is drawn over the screens, frame after frame, for three and a half seconds.
+                BaseRewardItem banner = Items(TempleDeathSingleton.RewardsManager)[(int)ERewardStatus.BlackBra];
+                int clock = banner.ClockMs;
+                game.Frames(1);
+                Assert.InRange(banner.ClockMs, 1, clock - 1);
+                game.Frames(250);
+                Assert.True(banner.ClockMs <= 0);
+
+                // The same ending again wins nothing new; 30 deaths or none win the other rewards of the difficulty.
+                TempleDeathSingleton.RewardsManager.Win(EGamerLevel.Medium, 12);
+                Assert.True(banner.ClockMs <= 0);
+                TempleDeathSingleton.RewardsManager.Win(EGamerLevel.Medium, 30);
+                TempleDeathSingleton.RewardsManager.Win(EGamerLevel.Medium, 0);
+                Assert.True(rewards.Photo.MyBool && rewards.SuperStar.MyBool);
+                Assert.False(rewards.PostCard.MyBool || rewards.Poster.MyBool || rewards.EternalStar.MyBool);
+                game.ExitAndDispose();
+            }
+
+            Fresh.Program();
+            using (TestGame game = new TestGame().Start())
+            {
+                OpenIcon(game, RewardsIcon);
+                Assert.IsType<AwardsMenuScreen>(game.Top);
+                int[] earned = { (int)ERewardStatus.Photo, (int)ERewardStatus.BlackBra, (int)ERewardStatus.SuperStar };
+                Assert.Equal(earned, Earned(TempleDeathSingleton.RewardsManager));
+                Assert.Equal(earned, Shown(game, TempleDeathSingleton.RewardsManager));
+            }
+        }
+
+        [Fact]
+        public void DeathsTheGhostThePoolSoCloseAndRageQuitsAdvanceTheFlopwardsAndTheirPageShowsThemAfterARestart()
+        {
+            Fresh.Machine();
+            using (TestGame game = new TestGame().Start())
+            {
+                // A player who has been caught by the ghost 8 times, quit 9 runs and (below) died 99 times.
+                BBFlopwards flopwards = GamerProgression.ms_gamerProgression.Flopwards;
+                flopwards.Ghost10.MyInt = 8;
+                flopwards.RageQuit10.MyInt = 9;
+                BaseRewardItem[] items = Items(TempleDeathSingleton.FlopwardsManager);
+
+                // With blank art the hero falls and may be hit already: count from here.
+                GameplayScreen run = StartRun(game, 0);
+                flopwards.Hit100.MyInt = 99;
+                int hits = flopwards.Hit500.MyInt;
+                Field<PlatformanceBase.Hero>(run, "m_hero").HandleHit(null);
+                Assert.Equal(new[] { 100, hits + 1, hits + 1, hits + 1 }, new[] { flopwards.Hit100.MyInt, flopwards.Hit500.MyInt, flopwards.Hit1000.MyInt, flopwards.Hit2000.MyInt });
+                Assert.True(items[(int)EFlopwardsStatus.Hit100].ClockMs > 0);
+
+                // Pause, Quit Game (Resume, Buy, Music, Quit), accept.
+                game.Press(Keys.Escape);
+                for (int i = 0; i < 3; i++)
+                    Tap(game, Keys.Down);
+                Tap(game, Keys.Enter);
+                game.Hold(Keys.Enter);
+                game.Frames(1);
+                game.ReleaseAll();
+                Assert.Equal(10, flopwards.RageQuit10.MyInt);
+                Assert.True(items[(int)EFlopwardsStatus.RageQuit10].ClockMs > 0);
+                FramesUntil(game, () => game.Top is MainMenuScreen);
+
+                // Caught by the ghost while swimming, in the pool, then at the last checkpoint.
+                run = StartRun(game, 0);
+                PlatformanceBase.Hero hero = Field<PlatformanceBase.Hero>(run, "m_hero");
+                Level level = Field<Level>(run, "m_level");
+                ReachCheckpoint(hero, level, "m_checkPoint_preRotor");
+                hero.GameStatus = PlatformBase.EGameStatus.Over;
+                FramesUntil(game, () => game.Find<EndingScreen>() != null);
+                Assert.Equal(9, flopwards.Ghost10.MyInt);
+                Assert.True(flopwards.GhostPool.MyBool);
+                Assert.False(flopwards.SoClose.MyBool);
+                ReachCheckpoint(hero, level, "m_checkPoint_circus");
+                TempleDeathSingleton.FlopwardsManager.HeroGhosted(level);
+                Assert.Equal(10, flopwards.Ghost10.MyInt);
+                Assert.True(flopwards.SoClose.MyBool);
+                game.ExitAndDispose();
+            }
+
+            Fresh.Program();
+            using (TestGame game = new TestGame().Start())
+            {
+                OpenIcon(game, RewardsIcon);
+                Tap(game, Keys.Enter);
+                game.Frames(20);
+                Assert.IsType<FlopwardsMenuScreen>(game.Top);
+                int[] earned = { (int)EFlopwardsStatus.Hit100, (int)EFlopwardsStatus.Ghost10, (int)EFlopwardsStatus.GhostPool,
+                                 (int)EFlopwardsStatus.SoClose, (int)EFlopwardsStatus.RageQuit10 };
+                Assert.Equal(earned, Earned(TempleDeathSingleton.FlopwardsManager));
+                Assert.Equal(earned, Shown(game, TempleDeathSingleton.FlopwardsManager));
+            }
+        }
+
+        /// <summary>
+        /// Main menu Start the Adventure, a difficulty, the intro's Start, then the loaded level.
+        /// </summary>
+        private static GameplayScreen StartRun(TestGame a_game, int a_difficulty)
+        {
+            OpenIcon(a_game, 0);
+            OpenIcon(a_game, a_difficulty);
+            Assert.IsType<IntroCinematicScreen>(a_game.Top);
+            Tap(a_game, Keys.Enter);
+            FramesUntil(a_game, () => a_game.Top is GameplayScreen && a_game.Top.ScreenState == ScreenState.Active);
+            return (GameplayScreen)a_game.Top;
+        }
+
+        private static void FramesUntil(TestGame a_game, Func<bool> a_condition)
+        {
+            for (int i = 0; i < 600 && !a_condition(); i++)
+                a_game.Frames(1);
+            Assert.True(a_condition());
+        }
+
+        /// <summary>
+        /// What the hero's touching a checkpoint of the level does.
+        /// </summary>
+        private static void ReachCheckpoint(PlatformanceBase.Hero a_hero, Level a_level, string a_checkpoint)
+        {
+            a_hero.CurrentCheckPointManager.SetCurrentCheckpoint(Field<PlatformanceBase.CheckPoint>(a_level, a_checkpoint), a_hero);
+        }
+
+        private static BaseRewardItem[] Items(BaseRewardsManager a_manager)
+        {
+            return Field<BaseRewardItem[]>(a_manager, "ms_rewardsArray");
+        }
+
+        private static int[] Earned(BaseRewardsManager a_manager)
+        {
+            BaseRewardItem[] items = Items(a_manager);
+            return Enumerable.Range(0, items.Length).Where(i => items[i].IsDone()).ToArray();
+        }
+
+        /// <summary>
+        /// The pictures the screens draw, seen in a frame drawn into a target: the art is blank,
+        /// so every picture is first given a visible colour.
+        /// </summary>
+        private static int[] Shown(TestGame a_game, BaseRewardsManager a_manager)
+        {
+            GraphicsDevice device = a_game.GraphicsDevice;
+            BaseRewardItem[] items = Items(a_manager);
+            Texture2D red = new Texture2D(device, 4, 4);
+            red.SetData(Enumerable.Repeat(Color.Red, 16).ToArray());
+            foreach (BaseRewardItem item in items)
+                item.PictureTex = red;
+
+            Color[] pixels = new Color[1280 * 720];
+            using (RenderTarget2D target = new RenderTarget2D(device, 1280, 720))
+            {
+                device.SetRenderTarget(target);
+                device.Clear(Color.Black);
+                a_game.Screens.Draw(new GameTime());
+                device.SetRenderTarget(null);
+                target.GetData(pixels);
+            }
+            return Enumerable.Range(0, items.Length)
+                .Where(i => pixels[(items[i].RewardScreenPos.Y + 1) * 1280 + items[i].RewardScreenPos.X + 1] == Color.Red).ToArray();
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -74,11 +75,19 @@ namespace TempleDeath.Tests
             Fresh.Machine();
             using (TestGame game = new TestGame().Start())
             {
-                OpenIcon(game, EldanexIcon);
+                for (int i = 0; i < EldanexIcon; i++)
+                    Tap(game, Keys.Right);
+                game.Hold(Keys.Enter);
+                game.Frames(1);
+                game.ReleaseAll();
+                // Both slide in from the left, 600 px: the strip in 1 s, the hero in 1.5 s.
                 EldanexMenuScreen page = Assert.IsType<EldanexMenuScreen>(game.Top);
                 float strip = Field<AnimationFloat>(page, "platBGAnim").GetCurrentValue();
                 float hero = Field<AnimationFloat>(page, "heroPositionAnim").GetCurrentValue();
-                Assert.True(hero < strip && strip < 0, "the strip leads the hero in from the left");
+                Assert.True(strip < -300 && hero < -300);
+                page.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(300)), false, false);
+                Assert.Equal(strip + 180, Field<AnimationFloat>(page, "platBGAnim").GetCurrentValue(), 1);
+                Assert.Equal(hero + 120, Field<AnimationFloat>(page, "heroPositionAnim").GetCurrentValue(), 1);
                 // Both stop where their last frame took them, at most one frame's step past 0.
                 game.Frames(120);
                 strip = Field<AnimationFloat>(page, "platBGAnim").GetCurrentValue();
@@ -168,13 +177,13 @@ namespace TempleDeath.Tests
 
         internal static T Field<T>(object a_object, string a_name)
         {
-            for (System.Type type = a_object.GetType(); type != null; type = type.BaseType)
+            for (Type type = a_object.GetType(); type != null; type = type.BaseType)
             {
                 FieldInfo field = type.GetField(a_name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
                 if (field != null)
                     return (T)field.GetValue(a_object);
             }
-            throw new System.MissingFieldException(a_name);
+            throw new MissingFieldException(a_name);
         }
 
         /// <summary>
