@@ -89,7 +89,7 @@ using Microsoft.Win32;
     {
       base.OnExiting (sender, args);
 
-      GamerProgression.OnExitingGame ();
+      GamerProgression.OnExitingGameSequence ();
     }
 
     /// <summary>

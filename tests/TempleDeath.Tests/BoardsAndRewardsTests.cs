@@ -130,6 +130,7 @@ namespace TempleDeath.Tests
         public void DeathsTheGhostThePoolSoCloseAndRageQuitsAdvanceTheFlopwardsAndTheirPageShowsThemAfterARestart()
         {
             Fresh.Machine();
+            int hits, hitsAtExit;
             using (TestGame game = new TestGame().Start())
             {
                 // A player who has been caught by the ghost 8 times, quit 9 runs and (below) died 99 times.
@@ -141,7 +142,7 @@ namespace TempleDeath.Tests
                 // With blank art the hero falls and may be hit already: count from here.
                 GameplayScreen run = StartRun(game, 0);
                 flopwards.Hit100.MyInt = 99;
-                int hits = flopwards.Hit500.MyInt;
+                hits = flopwards.Hit500.MyInt;
                 Field<PlatformanceBase.Hero>(run, "m_hero").HandleHit(null);
                 Assert.Equal(new[] { 100, hits + 1, hits + 1, hits + 1 }, new[] { flopwards.Hit100.MyInt, flopwards.Hit500.MyInt, flopwards.Hit1000.MyInt, flopwards.Hit2000.MyInt });
                 Assert.True(items[(int)EFlopwardsStatus.Hit100].ClockMs > 0);
@@ -172,6 +173,9 @@ namespace TempleDeath.Tests
                 TempleDeathSingleton.FlopwardsManager.HeroGhosted(level);
                 Assert.Equal(10, flopwards.Ghost10.MyInt);
                 Assert.True(flopwards.SoClose.MyBool);
+                // What no unlock saved is kept by the exit.
+                hero.HandleHit(null);
+                hitsAtExit = flopwards.Hit500.MyInt;
                 game.ExitAndDispose();
             }
 
@@ -186,6 +190,7 @@ namespace TempleDeath.Tests
                                  (int)EFlopwardsStatus.SoClose, (int)EFlopwardsStatus.RageQuit10 };
                 Assert.Equal(earned, Earned(TempleDeathSingleton.FlopwardsManager));
                 Assert.Equal(earned, Shown(game, TempleDeathSingleton.FlopwardsManager));
+                Assert.Equal(hitsAtExit, GamerProgression.ms_gamerProgression.Flopwards.Hit500.MyInt);
             }
         }
 
