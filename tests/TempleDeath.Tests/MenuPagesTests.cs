@@ -103,6 +103,8 @@ namespace TempleDeath.Tests
                 Assert.True(ScreenManager.ms_drawNetworkDebugInfos);
                 Assert.True(ExceptionHandler.StoreExceptionInfos);
                 Assert.Single(TestGame.Entries(page));
+                // The combo's Rights on the empty page leave the new icon selected.
+                Assert.Equal(0, TestGame.Selected(page));
                 PlayCombo(game, page, pad);
                 Assert.False(ScreenManager.ms_drawNetworkDebugInfos);
                 Assert.True(ExceptionHandler.StoreExceptionInfos);

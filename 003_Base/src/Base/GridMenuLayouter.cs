@@ -75,7 +75,7 @@ namespace Base
                     return selectedEntry;
                 }
 
-                if (selectedEntry == a_menuEntryListCount) // last button
+                if (selectedEntry >= a_menuEntryListCount) // last button
                 {
                     selectedEntry = a_currentSelectedEntry;
                     return selectedEntry;
