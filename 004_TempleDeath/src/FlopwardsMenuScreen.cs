@@ -34,7 +34,7 @@ namespace TempleDeath
         private string Desc_1000Deaths = "Get hit\n1000 times";
         private string Desc_2000Deaths = "Get hit\n2000 times";
         private string Desc_Almost = "Lose at the \nlast checkpoint";
-        private string Desc_Rage = "Abort the \ngame 20 times";
+        private string Desc_Rage = "Abort the \ngame 10 times";
         private string Desc_Ghost = "Ghost kills \nyou 10 times";
         private string Desc_Drown = "Ghost gets you\nwhile you swim";
 
