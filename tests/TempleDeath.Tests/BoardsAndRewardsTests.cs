@@ -89,11 +89,11 @@ namespace TempleDeath.Tests
             Fresh.Machine();
             using (TestGame game = new TestGame().Start())
             {
-                GameplayScreen run = StartRun(game, 1);
-                PlatformanceBase.Hero hero = Field<PlatformanceBase.Hero>(run, "m_hero");
+                GameplayScreen run = game.StartRun(1);
+                PlatformanceBase.Hero hero = TestGame.Field<PlatformanceBase.Hero>(run, "m_hero");
                 hero.NbHits = 12;
                 hero.GameStatus = PlatformBase.EGameStatus.Success;
-                FramesUntil(game, () => game.Find<EndingScreen>() != null);
+                game.Until(() => game.Find<EndingScreen>() != null);
 
                 BBRewards rewards = GamerProgression.ms_gamerProgression.Rewards;
                 Assert.Equal(new[] { (int)ERewardStatus.BlackBra }, Earned(TempleDeathSingleton.RewardsManager));
@@ -140,32 +140,32 @@ namespace TempleDeath.Tests
                 BaseRewardItem[] items = Items(TempleDeathSingleton.FlopwardsManager);
 
                 // With blank art the hero falls and may be hit already: count from here.
-                GameplayScreen run = StartRun(game, 0);
+                GameplayScreen run = game.StartRun(0);
                 flopwards.Hit100.MyInt = 99;
                 hits = flopwards.Hit500.MyInt;
-                Field<PlatformanceBase.Hero>(run, "m_hero").HandleHit(null);
+                TestGame.Field<PlatformanceBase.Hero>(run, "m_hero").HandleHit(null);
                 Assert.Equal(new[] { 100, hits + 1, hits + 1, hits + 1 }, new[] { flopwards.Hit100.MyInt, flopwards.Hit500.MyInt, flopwards.Hit1000.MyInt, flopwards.Hit2000.MyInt });
                 Assert.True(items[(int)EFlopwardsStatus.Hit100].ClockMs > 0);
 
                 // Pause, Quit Game (Resume, Buy, Music, Quit), accept.
                 game.Press(Keys.Escape);
                 for (int i = 0; i < 3; i++)
-                    Tap(game, Keys.Down);
-                Tap(game, Keys.Enter);
+                    game.Tap(Keys.Down);
+                game.Tap(Keys.Enter);
                 game.Hold(Keys.Enter);
                 game.Frames(1);
                 game.ReleaseAll();
                 Assert.Equal(10, flopwards.RageQuit10.MyInt);
                 Assert.True(items[(int)EFlopwardsStatus.RageQuit10].ClockMs > 0);
-                FramesUntil(game, () => game.Top is MainMenuScreen);
+                game.Until(() => game.Top is MainMenuScreen);
 
                 // Caught by the ghost while swimming, in the pool, then at the last checkpoint.
-                run = StartRun(game, 0);
-                PlatformanceBase.Hero hero = Field<PlatformanceBase.Hero>(run, "m_hero");
-                Level level = Field<Level>(run, "m_level");
+                run = game.StartRun(0);
+                PlatformanceBase.Hero hero = TestGame.Field<PlatformanceBase.Hero>(run, "m_hero");
+                Level level = TestGame.Field<Level>(run, "m_level");
                 ReachCheckpoint(hero, level, "m_checkPoint_preRotor");
                 hero.GameStatus = PlatformBase.EGameStatus.Over;
-                FramesUntil(game, () => game.Find<EndingScreen>() != null);
+                game.Until(() => game.Find<EndingScreen>() != null);
                 Assert.Equal(9, flopwards.Ghost10.MyInt);
                 Assert.True(flopwards.GhostPool.MyBool);
                 Assert.False(flopwards.SoClose.MyBool);
@@ -183,7 +183,7 @@ namespace TempleDeath.Tests
             using (TestGame game = new TestGame().Start())
             {
                 OpenIcon(game, RewardsIcon);
-                Tap(game, Keys.Enter);
+                game.Tap(Keys.Enter);
                 game.Frames(20);
                 Assert.IsType<FlopwardsMenuScreen>(game.Top);
                 int[] earned = { (int)EFlopwardsStatus.Hit100, (int)EFlopwardsStatus.Ghost10, (int)EFlopwardsStatus.GhostPool,
@@ -195,36 +195,16 @@ namespace TempleDeath.Tests
         }
 
         /// <summary>
-        /// Main menu Start the Adventure, a difficulty, the intro's Start, then the loaded level.
-        /// </summary>
-        private static GameplayScreen StartRun(TestGame a_game, int a_difficulty)
-        {
-            OpenIcon(a_game, 0);
-            OpenIcon(a_game, a_difficulty);
-            Assert.IsType<IntroCinematicScreen>(a_game.Top);
-            Tap(a_game, Keys.Enter);
-            FramesUntil(a_game, () => a_game.Top is GameplayScreen && a_game.Top.ScreenState == ScreenState.Active);
-            return (GameplayScreen)a_game.Top;
-        }
-
-        private static void FramesUntil(TestGame a_game, Func<bool> a_condition)
-        {
-            for (int i = 0; i < 600 && !a_condition(); i++)
-                a_game.Frames(1);
-            Assert.True(a_condition());
-        }
-
-        /// <summary>
         /// What the hero's touching a checkpoint of the level does.
         /// </summary>
         private static void ReachCheckpoint(PlatformanceBase.Hero a_hero, Level a_level, string a_checkpoint)
         {
-            a_hero.CurrentCheckPointManager.SetCurrentCheckpoint(Field<PlatformanceBase.CheckPoint>(a_level, a_checkpoint), a_hero);
+            a_hero.CurrentCheckPointManager.SetCurrentCheckpoint(TestGame.Field<PlatformanceBase.CheckPoint>(a_level, a_checkpoint), a_hero);
         }
 
         private static BaseRewardItem[] Items(BaseRewardsManager a_manager)
         {
-            return Field<BaseRewardItem[]>(a_manager, "ms_rewardsArray");
+            return TestGame.Field<BaseRewardItem[]>(a_manager, "ms_rewardsArray");
         }
 
         private static int[] Earned(BaseRewardsManager a_manager)
@@ -274,7 +254,7 @@ namespace TempleDeath.Tests
 
         private static HighScorePanel Panel(HighScoreScreen a_board)
         {
-            return Field<HighScorePanel>(a_board, "RootControl");
+            return TestGame.Field<HighScorePanel>(a_board, "RootControl");
         }
 
         /// <summary>
@@ -282,7 +262,7 @@ namespace TempleDeath.Tests
         /// </summary>
         private static List<string> Rows(HighScoreScreen a_board)
         {
-            Controls.Control list = Field<Controls.Control>(Panel(a_board), "resultListControl");
+            Controls.Control list = TestGame.Field<Controls.Control>(Panel(a_board), "resultListControl");
             return Enumerable.Range(0, list.ChildCount).Select(i => string.Join(" ", Texts(list[i]))).ToList();
         }
 
@@ -295,7 +275,7 @@ namespace TempleDeath.Tests
             a_game.Frames(30);
             a_game.ReleaseAll();
             a_game.Frames(1);
-            return Field<Controls.ScrollTracker>(Panel(a_board), "scrollTracker").ViewRect.Y;
+            return TestGame.Field<Controls.ScrollTracker>(Panel(a_board), "scrollTracker").ViewRect.Y;
         }
     }
 }

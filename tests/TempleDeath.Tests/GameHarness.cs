@@ -89,6 +89,58 @@ namespace TempleDeath.Tests
             Frames(40);
         }
 
+        /// <summary>
+        /// A key held for one frame, then released for one frame.
+        /// </summary>
+        public void Tap(Keys a_key)
+        {
+            m_keys.Add(a_key);
+            RunOneFrame();
+            m_keys.Clear();
+            RunOneFrame();
+        }
+
+        /// <summary>
+        /// Runs frames until the condition holds (frames are not all the same length).
+        /// </summary>
+        public void Until(Func<bool> a_condition)
+        {
+            for (int i = 0; i < 600 && !a_condition(); i++)
+                RunOneFrame();
+            Assert.True(a_condition());
+        }
+
+        /// <summary>
+        /// Main menu Start the Adventure, the difficulty so many icons to the right, the intro's
+        /// Start, then the loaded level, active.
+        /// </summary>
+        public GameplayScreen StartRun(int a_rightPresses)
+        {
+            Press(Keys.Enter);
+            for (int i = 0; i < a_rightPresses; i++)
+                Press(Keys.Right);
+            Press(Keys.Enter);
+            Assert.IsType<IntroCinematicScreen>(Top);
+            Press(Keys.Enter);
+            GameplayScreen gameplay = Assert.IsType<GameplayScreen>(Top);
+            Until(() => gameplay.ScreenState == ScreenState.Active);
+            return gameplay;
+        }
+
+        /// <summary>
+        /// What an object keeps to itself, declared on its class or a base.
+        /// </summary>
+        public static T Field<T>(object a_object, string a_name)
+        {
+            for (Type type = a_object.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(a_name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (field != null)
+                    return (T)field.GetValue(a_object);
+            }
+            throw new MissingFieldException(a_name);
+        }
+
         public void Hold(params Keys[] a_keys)
         {
             m_keys.AddRange(a_keys);

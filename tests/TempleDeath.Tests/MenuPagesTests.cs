@@ -26,7 +26,7 @@ namespace TempleDeath.Tests
                 OpenIcon(game, OptionsIcon);
                 MusicMenuEntry music = (MusicMenuEntry)TestGame.Entries(Assert.IsType<OptionsMenuScreen>(game.Top))[0];
                 Assert.Equal("Music is On", music.Text);
-                Tap(game, Keys.Enter);
+                game.Tap(Keys.Enter);
                 Assert.Equal("Music is Off", music.Text);
                 Assert.Equal(VolumeStates.Off, MusicMenuEntry.CurrentVolume);
                 Assert.True(MediaPlayer.Volume < 0.001f);
@@ -41,7 +41,7 @@ namespace TempleDeath.Tests
                 OpenIcon(game, OptionsIcon);
                 MusicMenuEntry music = (MusicMenuEntry)TestGame.Entries(Assert.IsType<OptionsMenuScreen>(game.Top))[0];
                 Assert.Equal("Music is Off", music.Text);
-                Tap(game, Keys.Enter);
+                game.Tap(Keys.Enter);
                 Assert.Equal("Music is On", music.Text);
                 Assert.Equal(1f, MediaPlayer.Volume);
                 Assert.Equal(VolumeStates.On, GamerProgression.ms_gamerProgression.Options.Volume);
@@ -57,7 +57,7 @@ namespace TempleDeath.Tests
                 int recorded = ExceptionHandler.GetExceptionsNumber();
                 OpenIcon(game, BuyIcon);
                 MessageBoxScreen box = Assert.IsType<MessageBoxScreen>(game.Top);
-                Assert.Contains("must be signed-in", Field<string>(box, "message"));
+                Assert.Contains("must be signed-in", TestGame.Field<string>(box, "message"));
 
                 game.Press(Keys.Enter);
                 MainMenuScreen menu = Assert.IsType<MainMenuScreen>(game.Top);
@@ -76,26 +76,26 @@ namespace TempleDeath.Tests
             using (TestGame game = new TestGame().Start())
             {
                 for (int i = 0; i < EldanexIcon; i++)
-                    Tap(game, Keys.Right);
+                    game.Tap(Keys.Right);
                 game.Hold(Keys.Enter);
                 game.Frames(1);
                 game.ReleaseAll();
                 // Both slide in from the left, 600 px: the strip in 1 s, the hero in 1.5 s.
                 EldanexMenuScreen page = Assert.IsType<EldanexMenuScreen>(game.Top);
-                float strip = Field<AnimationFloat>(page, "platBGAnim").GetCurrentValue();
-                float hero = Field<AnimationFloat>(page, "heroPositionAnim").GetCurrentValue();
+                float strip = TestGame.Field<AnimationFloat>(page, "platBGAnim").GetCurrentValue();
+                float hero = TestGame.Field<AnimationFloat>(page, "heroPositionAnim").GetCurrentValue();
                 Assert.True(strip < -300 && hero < -300);
                 page.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(300)), false, false);
-                Assert.Equal(strip + 180, Field<AnimationFloat>(page, "platBGAnim").GetCurrentValue(), 1);
-                Assert.Equal(hero + 120, Field<AnimationFloat>(page, "heroPositionAnim").GetCurrentValue(), 1);
+                Assert.Equal(strip + 180, TestGame.Field<AnimationFloat>(page, "platBGAnim").GetCurrentValue(), 1);
+                Assert.Equal(hero + 120, TestGame.Field<AnimationFloat>(page, "heroPositionAnim").GetCurrentValue(), 1);
                 // Both stop where their last frame took them, at most one frame's step past 0.
                 game.Frames(120);
-                strip = Field<AnimationFloat>(page, "platBGAnim").GetCurrentValue();
-                hero = Field<AnimationFloat>(page, "heroPositionAnim").GetCurrentValue();
+                strip = TestGame.Field<AnimationFloat>(page, "platBGAnim").GetCurrentValue();
+                hero = TestGame.Field<AnimationFloat>(page, "heroPositionAnim").GetCurrentValue();
                 Assert.InRange(strip, 0f, 10f);
                 Assert.InRange(hero, 0f, 10f);
                 game.Frames(5);
-                Assert.Equal(hero, Field<AnimationFloat>(page, "heroPositionAnim").GetCurrentValue());
+                Assert.Equal(hero, TestGame.Field<AnimationFloat>(page, "heroPositionAnim").GetCurrentValue());
                 Assert.Empty(TestGame.Entries(page));
 
                 InputState pad = new InputState();
@@ -111,20 +111,20 @@ namespace TempleDeath.Tests
                 Assert.Single(TestGame.Entries(page));
 
                 // Something to record: the refused purchase, then back to the page.
-                Tap(game, Keys.Escape);
-                Tap(game, Keys.Right);
-                Tap(game, Keys.Enter);
+                game.Tap(Keys.Escape);
+                game.Tap(Keys.Right);
+                game.Tap(Keys.Enter);
                 Assert.IsType<MessageBoxScreen>(game.Top);
-                Tap(game, Keys.Enter);
+                game.Tap(Keys.Enter);
                 game.Frames(10);
-                Tap(game, Keys.Left);
-                Tap(game, Keys.Enter);
+                game.Tap(Keys.Left);
+                game.Tap(Keys.Enter);
                 page = Assert.IsType<EldanexMenuScreen>(game.Top);
                 Assert.Single(TestGame.Entries(page));
 
-                Tap(game, Keys.Enter);
+                game.Tap(Keys.Enter);
                 ExceptionInfosScreen infos = Assert.IsType<ExceptionInfosScreen>(game.Top);
-                List<string> texts = Texts(Field<Controls.Control>(infos, "RootControl")).Select(t => t.Replace("\n", "")).ToList();
+                List<string> texts = Texts(TestGame.Field<Controls.Control>(infos, "RootControl")).Select(t => t.Replace("\n", "")).ToList();
                 Assert.Contains("Exception used in a normal way => No bug to track", texts);
                 Assert.Contains(ExceptionHandler.GetExceptionsNumber().ToString(), texts);
                 game.Press(Keys.Escape);
@@ -161,31 +161,9 @@ namespace TempleDeath.Tests
         internal static void OpenIcon(TestGame a_game, int a_icon)
         {
             for (int i = 0; i < a_icon; i++)
-                Tap(a_game, Keys.Right);
-            Tap(a_game, Keys.Enter);
+                a_game.Tap(Keys.Right);
+            a_game.Tap(Keys.Enter);
             a_game.Frames(10);
-        }
-
-        /// <summary>
-        /// A key held for one frame, then released for one frame.
-        /// </summary>
-        internal static void Tap(TestGame a_game, Keys a_key)
-        {
-            a_game.Hold(a_key);
-            a_game.Frames(1);
-            a_game.ReleaseAll();
-            a_game.Frames(1);
-        }
-
-        internal static T Field<T>(object a_object, string a_name)
-        {
-            for (Type type = a_object.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(a_name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (field != null)
-                    return (T)field.GetValue(a_object);
-            }
-            throw new MissingFieldException(a_name);
         }
 
         /// <summary>

@@ -35,9 +35,9 @@ namespace TempleDeath.Tests
                 IntroCinematicScreen intro = Assert.IsType<IntroCinematicScreen>(game.Top);
                 Assert.Equal("Start", ((MenuEntryText)TestGame.Entries(intro).Single()).Text);
 
-                Tap(game, Keys.Enter);
+                game.Tap(Keys.Enter);
                 Assert.IsType<LoadingScreen>(game.Top);
-                Until(game, () => game.Top is GameplayScreen && game.Top.ScreenState == ScreenState.Active);
+                game.Until(() => game.Top is GameplayScreen && game.Top.ScreenState == ScreenState.Active);
 
                 GameplayScreen gameplay = Assert.IsType<GameplayScreen>(Assert.Single(game.Screens.GetScreens()));
                 Level level = LevelOf(gameplay);
@@ -52,18 +52,18 @@ namespace TempleDeath.Tests
             Fresh.Machine();
             using (TestGame game = new TestGame().Start())
             {
-                GameplayScreen gameplay = StartRun(game, 0);
+                GameplayScreen gameplay = game.StartRun(0);
                 Level level = LevelOf(gameplay);
                 Hero hero = level.CurrentHero;
-                DisplayWindow view = Field<DisplayWindow>(gameplay, "gameScreenDisplay");
+                DisplayWindow view = TestGame.Field<DisplayWindow>(gameplay, "gameScreenDisplay");
 
                 float x = hero.LocalPosition.X;
                 game.Hold(Keys.Right);
-                Until(game, () => hero.LocalPosition.X > x + 10);
+                game.Until(() => hero.LocalPosition.X > x + 10);
                 game.ReleaseAll();
                 x = hero.LocalPosition.X;
                 game.Hold(Keys.Left);
-                Until(game, () => hero.LocalPosition.X < x - 10);
+                game.Until(() => hero.LocalPosition.X < x - 10);
                 game.ReleaseAll();
                 game.Frames(40);
 
@@ -85,7 +85,7 @@ namespace TempleDeath.Tests
                 // Held for some frames, as a player does: standing, the hero touches the floor
                 // only every few frames.
                 game.Hold(Keys.Space);
-                Until(game, () => hero.LocalPosition.Y < floor - 10);
+                game.Until(() => hero.LocalPosition.Y < floor - 10);
                 game.ReleaseAll();
             }
         }
@@ -96,7 +96,7 @@ namespace TempleDeath.Tests
             Fresh.Machine();
             using (TestGame game = new TestGame().Start())
             {
-                Level level = LevelOf(StartRun(game, 0));
+                Level level = LevelOf(game.StartRun(0));
                 Hero hero = level.CurrentHero;
                 CheckPointManager checkpoints = hero.CurrentCheckPointManager;
                 CheckPoint second = checkpoints.CheckPointList[1];
@@ -104,7 +104,7 @@ namespace TempleDeath.Tests
                 Assert.Same(second, checkpoints.ActiveCheckPoint);
 
                 // A hit (blue) patch of the level's collision map under the hero, far from the checkpoint.
-                Until(game, () => hero.Visible);
+                game.Until(() => hero.Visible);
                 int deaths = hero.NbHits;
                 int counted = GamerProgression.ms_gamerProgression.Flopwards.Hit100.MyInt;
                 Paint(level, new Rectangle(100, 432, 32, 40), Color.Blue);
@@ -113,7 +113,7 @@ namespace TempleDeath.Tests
                 Assert.Equal(counted + 1, GamerProgression.ms_gamerProgression.Flopwards.Hit100.MyInt);
                 Assert.Equal(second.LocalPosition, hero.LocalPosition);
                 Assert.False(hero.Visible);
-                Until(game, () => hero.Visible);
+                game.Until(() => hero.Visible);
 
                 Ghost ghost = hero.CurrentGhost;
                 Assert.False(ghost.Visible);
@@ -132,15 +132,15 @@ namespace TempleDeath.Tests
             Fresh.Machine();
             using (TestGame game = new TestGame().Start())
             {
-                GameplayScreen gameplay = StartRun(game, 0);
+                GameplayScreen gameplay = game.StartRun(0);
                 // The 1 s placeholder song stops for a few frames each time it loops (and the
                 // player starts it again some frames after a pause): look at once.
-                Until(game, () => MediaPlayer.State == MediaState.Playing);
-                Tap(game, Keys.Escape);
+                game.Until(() => MediaPlayer.State == MediaState.Playing);
+                game.Tap(Keys.Escape);
                 Assert.IsType<PauseMenuScreen>(game.Top);
                 Assert.Equal(MediaState.Paused, MediaPlayer.State);
                 Assert.True(ClockPaused());
-                Tap(game, Keys.Enter);
+                game.Tap(Keys.Enter);
                 Assert.Equal(MediaState.Playing, MediaPlayer.State);
                 Assert.False(ClockPaused());
                 game.Frames(40);
@@ -163,7 +163,7 @@ namespace TempleDeath.Tests
 
                 game.Press(Keys.Down);
                 game.Press(Keys.Enter);
-                Assert.Equal("Abandon Grace Belly to her fate?", Field<string>(Assert.IsType<MessageBoxScreen>(game.Top), "message").Split('\n')[0]);
+                Assert.Equal("Abandon Grace Belly to her fate?", TestGame.Field<string>(Assert.IsType<MessageBoxScreen>(game.Top), "message").Split('\n')[0]);
                 game.Press(Keys.Enter);
                 game.Frames(40);
                 Assert.Equal(new[] { typeof(TempleDeathBackgroundScreen), typeof(MainMenuScreen) }, game.Screens.GetScreens().Select(s => s.GetType()));
@@ -178,7 +178,7 @@ namespace TempleDeath.Tests
             int deaths;
             using (TestGame game = new TestGame().Start())
             {
-                Level level = LevelOf(StartRun(game, 2));
+                Level level = LevelOf(game.StartRun(2));
                 Hero hero = level.CurrentHero;
                 Touch(game, hero, level.NearDynamicObjects.OfType<GhostFire>().Single());
                 Ghost ghost = hero.CurrentGhost;
@@ -187,13 +187,13 @@ namespace TempleDeath.Tests
                 Assert.True(hero.CurrentDieFx.Visible);
                 Assert.True(ClockPaused());
 
-                Until(game, () => game.Find<EndingMenuScreen>() != null);
+                game.Until(() => game.Find<EndingMenuScreen>() != null);
                 Assert.Equal(EGameStatus.Over, hero.GameStatus);
                 Assert.Equal(new[] { typeof(EndingScreen), typeof(EndingMenuScreen) }, game.Screens.GetScreens().Select(s => s.GetType()));
                 deaths = hero.NbHits;
                 EndingScreen ending = game.Find<EndingScreen>();
-                Assert.Equal("textures/backgrounds/ends/gameOver/Ghost", Field<Texture2D>(ending, "m_pictureTexture").Name);
-                Assert.Equal("Death count: " + deaths, Field<string>(ending, "m_nbHitsString"));
+                Assert.Equal("textures/backgrounds/ends/gameOver/Ghost", TestGame.Field<Texture2D>(ending, "m_pictureTexture").Name);
+                Assert.Equal("Death count: " + deaths, TestGame.Field<string>(ending, "m_nbHitsString"));
                 Highscore score = Storage.Instance.QueryLocalHighscores(null, "HardCore", null, null, null, 10).Single();
                 Assert.Equal("Guest", score.Gamertag);
                 Assert.Equal(-deaths, score.Score);
@@ -220,7 +220,7 @@ namespace TempleDeath.Tests
             Fresh.Machine();
             using (TestGame game = new TestGame().Start())
             {
-                GameplayScreen gameplay = StartRun(game, 0);
+                GameplayScreen gameplay = game.StartRun(0);
                 Level level = LevelOf(gameplay);
                 Hero hero = level.CurrentHero;
                 Drawable templeDoor = level.NearDynamicObjects.Single(d => d.PictureTex.Name == "textures/sprites/Platform/templeDoor");
@@ -242,10 +242,10 @@ namespace TempleDeath.Tests
                 Assert.False(templeDoor.Visible);
                 Touch(game, hero, level.NearDynamicObjects.OfType<Princess>().Single());
                 Assert.Equal(EGameStatus.Success, hero.GameStatus);
-                Until(game, () => game.Find<EndingMenuScreen>() != null);
+                game.Until(() => game.Find<EndingMenuScreen>() != null);
                 Assert.Equal(new[] { typeof(EndingScreen), typeof(EndingMenuScreen) }, game.Screens.GetScreens().Select(s => s.GetType()));
                 // The medal: gold without a death, silver under 30.
-                Assert.Equal("textures/backgrounds/ends/success/" + (hero.NbHits == 0 ? "gold" : "silver"), Field<Texture2D>(game.Find<EndingScreen>(), "m_pictureTexture").Name);
+                Assert.Equal("textures/backgrounds/ends/success/" + (hero.NbHits == 0 ? "gold" : "silver"), TestGame.Field<Texture2D>(game.Find<EndingScreen>(), "m_pictureTexture").Name);
                 Highscore score = Storage.Instance.QueryLocalHighscores(null, "Easy", null, null, null, 10).Single();
                 Assert.Equal((int)ECompletion.TheEnd, score.Completion);
                 Assert.Equal(-hero.NbHits, score.Score);
@@ -258,17 +258,17 @@ namespace TempleDeath.Tests
             Fresh.Machine();
             using (TestGame game = new TestGame().Start())
             {
-                Hero hero = LevelOf(StartRun(game, 0)).CurrentHero;
+                Hero hero = LevelOf(game.StartRun(0)).CurrentHero;
                 Touch(game, hero, hero.CurrentCheckPointManager.MarketPlaceCheckPoint);
                 Assert.Equal(EGameStatus.DemoOver, hero.GameStatus);
                 Assert.IsType<EndingDemoScreen>(game.Top);
                 Assert.True(ClockPaused());
-                Until(game, () => game.Top is EndingDemoMenuScreen);
+                game.Until(() => game.Top is EndingDemoMenuScreen);
                 Assert.Equal(new[] { "Buy and continue the quest!", "Or give up..." }, TestGame.Entries((MenuScreen)game.Top).Select(e => ((MenuEntryText)e).Text));
 
                 game.Press(Keys.Down);
                 game.Press(Keys.Enter);
-                Until(game, () => game.Find<EndingMenuScreen>() != null);
+                game.Until(() => game.Find<EndingMenuScreen>() != null);
                 Assert.Equal(EGameStatus.Over, hero.GameStatus);
                 Assert.Equal(new[] { typeof(EndingScreen), typeof(EndingMenuScreen) }, game.Screens.GetScreens().Select(s => s.GetType()));
                 Assert.Equal((int)ECompletion.Demo, Storage.Instance.QueryLocalHighscores(null, "Easy", null, null, null, 10).Single().Completion);
@@ -281,23 +281,23 @@ namespace TempleDeath.Tests
             Fresh.Machine();
             using (TestGame game = new TestGame().Start())
             {
-                Hero hero = LevelOf(StartRun(game, 0)).CurrentHero;
+                Hero hero = LevelOf(game.StartRun(0)).CurrentHero;
                 game.Press(Keys.Escape);
                 game.Press(Keys.Down);
                 game.Press(Keys.Enter);
-                Assert.StartsWith("You must be signed-in", Field<string>(Assert.IsType<MessageBoxScreen>(game.Top), "message"));
+                Assert.StartsWith("You must be signed-in", TestGame.Field<string>(Assert.IsType<MessageBoxScreen>(game.Top), "message"));
                 Assert.True(GameStateManagementGame.IsTrialMode());
                 game.Press(Keys.Enter);
                 Assert.Equal(4, TestGame.Entries(Assert.IsType<PauseMenuScreen>(game.Top)).Count);
                 game.Press(Keys.Escape);
 
                 Touch(game, hero, hero.CurrentCheckPointManager.MarketPlaceCheckPoint);
-                Until(game, () => game.Top is EndingDemoMenuScreen);
+                game.Until(() => game.Top is EndingDemoMenuScreen);
                 game.Press(Keys.Enter);
-                Assert.StartsWith("You must be signed-in", Field<string>(Assert.IsType<MessageBoxScreen>(game.Top), "message"));
+                Assert.StartsWith("You must be signed-in", TestGame.Field<string>(Assert.IsType<MessageBoxScreen>(game.Top), "message"));
                 Assert.True(GameStateManagementGame.IsTrialMode());
                 game.Press(Keys.Enter);
-                Until(game, () => game.Find<EndingMenuScreen>() != null);
+                game.Until(() => game.Find<EndingMenuScreen>() != null);
                 Assert.Equal(EGameStatus.Over, hero.GameStatus);
             }
         }
@@ -308,15 +308,15 @@ namespace TempleDeath.Tests
             Fresh.Machine();
             using (TestGame game = new TestGame().Start())
             {
-                GameplayScreen gameplay = StartRun(game, 0);
+                GameplayScreen gameplay = game.StartRun(0);
                 Hero hero = LevelOf(gameplay).CurrentHero;
                 Touch(game, hero, hero.CurrentCheckPointManager.MarketPlaceCheckPoint);
-                Until(game, () => game.Top is EndingDemoMenuScreen);
+                game.Until(() => game.Top is EndingDemoMenuScreen);
                 // The stand-in's marketplace still answers with its box; the purchase is the test's.
                 Guide.IsTrialMode = false;
                 game.Press(Keys.Enter);
                 game.Press(Keys.Enter);
-                Until(game, () => game.Top == gameplay);
+                game.Until(() => game.Top == gameplay);
                 Assert.Equal(EGameStatus.Running, hero.GameStatus);
                 Assert.False(ClockPaused());
                 game.Frames(40);
@@ -325,29 +325,9 @@ namespace TempleDeath.Tests
             }
         }
 
-        private static GameplayScreen StartRun(TestGame a_game, int a_rightPresses)
-        {
-            a_game.Press(Keys.Enter);
-            for (int i = 0; i < a_rightPresses; i++)
-                a_game.Press(Keys.Right);
-            a_game.Press(Keys.Enter);
-            a_game.Press(Keys.Enter);
-            GameplayScreen gameplay = Assert.IsType<GameplayScreen>(a_game.Top);
-            Until(a_game, () => gameplay.ScreenState == ScreenState.Active);
-            return gameplay;
-        }
-
         private static Level LevelOf(GameplayScreen a_gameplay)
         {
-            return Field<Level>(a_gameplay, "m_level");
-        }
-
-        /// <summary>
-        /// What a screen keeps to itself and shows only on screen.
-        /// </summary>
-        private static T Field<T>(object a_owner, string a_name)
-        {
-            return (T)a_owner.GetType().GetField(a_name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(a_owner);
+            return TestGame.Field<Level>(a_gameplay, "m_level");
         }
 
         /// <summary>
@@ -356,7 +336,7 @@ namespace TempleDeath.Tests
         /// </summary>
         private static void Put(TestGame a_game, Hero a_hero, int a_x, int a_y)
         {
-            Until(a_game, () => a_hero.Visible);
+            a_game.Until(() => a_hero.Visible);
             a_hero.LocalPosition = new Vector2(a_x, a_y);
             a_game.Frames(1);
         }
@@ -368,20 +348,6 @@ namespace TempleDeath.Tests
         {
             Array.Fill(a_object.CollisionColorArray, Color.White);
             Put(a_game, a_hero, a_object.WorldPosition.X, a_object.WorldPosition.Y + 16);
-        }
-
-        private static void Tap(TestGame a_game, Keys a_key)
-        {
-            a_game.Hold(a_key);
-            a_game.Frames(1);
-            a_game.ReleaseAll();
-        }
-
-        private static void Until(TestGame a_game, Func<bool> a_condition)
-        {
-            for (int i = 0; i < 400 && !a_condition(); i++)
-                a_game.Frames(1);
-            Assert.True(a_condition());
         }
 
         private static void Paint(Level a_level, Rectangle a_area, Color a_colour)

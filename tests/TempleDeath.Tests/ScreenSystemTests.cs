@@ -71,26 +71,6 @@ namespace TempleDeath.Tests
         }
 
         /// <summary>
-        /// A key down for one frame, then up for one frame.
-        /// </summary>
-        private static void Tap(TestGame a_game, Keys a_key)
-        {
-            a_game.Hold(a_key);
-            a_game.Frames(1);
-            a_game.ReleaseAll();
-            a_game.Frames(1);
-        }
-
-        /// <summary>
-        /// Runs frames until the condition holds (frames are not all the same length).
-        /// </summary>
-        private static void Until(TestGame a_game, Func<bool> a_done)
-        {
-            for (int i = 0; i < 600 && !a_done(); i++)
-                a_game.Frames(1);
-        }
-
-        /// <summary>
         /// Whether Game.Exit has been asked for: MonoGame raises Exiting only from Game.Run, so the
         /// request is read where its platform keeps it.
         /// </summary>
@@ -112,7 +92,7 @@ namespace TempleDeath.Tests
                 game.Frames(1);
                 Assert.Equal(ScreenState.TransitionOn, lower.ScreenState);
                 Assert.True(lower.IsActive);
-                Until(game, () => lower.ScreenState == ScreenState.Active);
+                game.Until(() => lower.ScreenState == ScreenState.Active);
                 Assert.Equal(255, lower.TransitionAlpha);
                 Assert.Equal(ScreenState.Hidden, menu.ScreenState);
                 Assert.False(menu.IsActive);
@@ -139,11 +119,11 @@ namespace TempleDeath.Tests
                 game.Frames(1);
                 Assert.Equal(ScreenState.TransitionOff, lower.ScreenState);
                 lowerInputs = lower.Inputs;
-                Until(game, () => Array.IndexOf(game.Screens.GetScreens(), lower) < 0);
+                game.Until(() => Array.IndexOf(game.Screens.GetScreens(), lower) < 0);
                 Assert.DoesNotContain(lower, game.Screens.GetScreens());
                 Assert.Equal(lowerInputs, lower.Inputs);
                 Assert.Equal(1, lower.Unloads);
-                Until(game, () => menu.ScreenState == ScreenState.Active);
+                game.Until(() => menu.ScreenState == ScreenState.Active);
                 Assert.True(menu.IsActive);
             }
         }
@@ -189,7 +169,7 @@ namespace TempleDeath.Tests
                 int[] expected = { 1, 2, 2, 2, 1, 4, 4, 3, 3, 0, 0 };
                 for (int i = 0; i < keys.Length; i++)
                 {
-                    Tap(game, keys[i]);
+                    game.Tap(keys[i]);
                     Assert.Equal(expected[i], TestGame.Selected(menu));
                 }
             }
