@@ -94,9 +94,6 @@ namespace Highscores2
                     HighscoreEventArgs args = new HighscoreEventArgs();
                     args.Score = a_hs;
                     args.FromNetwork = true;
-                    args.RankInGametype = Array.IndexOf(QueryOnlineHighscores(null, a_hs.Gametype, null, null, null, int.MaxValue), a_hs);
-                    args.RankInGamertag = Array.IndexOf(QueryOnlineHighscores(a_hs.Gamertag, null, null, null, null, int.MaxValue), a_hs);
-                    args.RankInGamertagAndGametype = Array.IndexOf(QueryOnlineHighscores(a_hs.Gamertag, a_hs.Gametype, null, null, null, int.MaxValue), a_hs);
                     NewOnlineHighscoreFound(this, args);
                 }
             }
