@@ -14,8 +14,6 @@ namespace Microsoft.Xna.Framework.GamerServices
     public class SignedInGamer : Gamer
     {
         public static readonly SignedInGamerCollection SignedInGamers = new SignedInGamerCollection();
-
-        public PlayerIndex PlayerIndex { get; internal set; }
     }
 
     public class SignedInGamerCollection : IEnumerable<SignedInGamer>
@@ -48,7 +46,7 @@ namespace Microsoft.Xna.Framework.GamerServices
             if (a_gamertag == null)
                 m_gamers.Remove(a_index);
             else
-                m_gamers[a_index] = new SignedInGamer() { Gamertag = a_gamertag, PlayerIndex = a_index };
+                m_gamers[a_index] = new SignedInGamer() { Gamertag = a_gamertag };
         }
 
         public IEnumerator<SignedInGamer> GetEnumerator()

@@ -11,17 +11,11 @@ namespace Microsoft.Xna.Framework.Net
 {
     public enum NetworkSessionType
     {
-        Local,
-        SystemLink,
         PlayerMatch,
-        Ranked,
     }
 
     public enum SendDataOptions
     {
-        None,
-        Reliable,
-        InOrder,
         ReliableInOrder,
     }
 
@@ -136,13 +130,13 @@ namespace Microsoft.Xna.Framework.Net
             m_pendingEvents.Add(() => { if (GamerJoined != null) GamerJoined(this, new GamerJoinedEventArgs() { Gamer = a_gamer }); });
         }
 
-        internal void Deliver(NetworkGamer a_sender, byte[] a_data, NetworkGamer a_recipient)
+        internal void Deliver(NetworkGamer a_sender, byte[] a_data)
         {
             List<NetworkGamer> all = new List<NetworkGamer>(m_localGamers);
             all.AddRange(m_remoteGamers);
             foreach (NetworkGamer gamer in all)
             {
-                if (gamer != a_sender && (a_recipient == null || gamer == a_recipient))
+                if (gamer != a_sender)
                 {
                     LocalNetworkGamer local = gamer as LocalNetworkGamer;
                     if (local != null)
@@ -169,11 +163,6 @@ namespace Microsoft.Xna.Framework.Net
             get { return this is LocalNetworkGamer; }
         }
 
-        public bool IsHost
-        {
-            get { return Session.Host == this; }
-        }
-
         /// <summary>
         /// For tests: the packets this remote gamer received.
         /// </summary>
@@ -184,7 +173,7 @@ namespace Microsoft.Xna.Framework.Net
         /// </summary>
         internal void Send(byte[] a_data)
         {
-            Session.Deliver(this, a_data, null);
+            Session.Deliver(this, a_data);
         }
     }
 
@@ -195,10 +184,7 @@ namespace Microsoft.Xna.Framework.Net
         internal LocalNetworkGamer(NetworkSession a_session, SignedInGamer a_signedInGamer)
             : base(a_session, a_signedInGamer.Gamertag)
         {
-            SignedInGamer = a_signedInGamer;
         }
-
-        public SignedInGamer SignedInGamer { get; private set; }
 
         public bool IsDataAvailable
         {
@@ -210,12 +196,7 @@ namespace Microsoft.Xna.Framework.Net
         /// </summary>
         public void SendData(PacketWriter a_data, SendDataOptions a_options)
         {
-            SendData(a_data, a_options, null);
-        }
-
-        public void SendData(PacketWriter a_data, SendDataOptions a_options, NetworkGamer a_recipient)
-        {
-            Session.Deliver(this, a_data.TakeData(), a_recipient);
+            Session.Deliver(this, a_data.TakeData());
         }
 
         /// <summary>
@@ -237,11 +218,6 @@ namespace Microsoft.Xna.Framework.Net
         {
         }
 
-        public int Length
-        {
-            get { return (int)BaseStream.Length; }
-        }
-
         internal byte[] TakeData()
         {
             Flush();
@@ -257,16 +233,6 @@ namespace Microsoft.Xna.Framework.Net
         public PacketReader()
             : base(new MemoryStream())
         {
-        }
-
-        public int Length
-        {
-            get { return (int)BaseStream.Length; }
-        }
-
-        public int Position
-        {
-            get { return (int)BaseStream.Position; }
         }
 
         internal void SetData(byte[] a_data)
