@@ -235,7 +235,7 @@ namespace TempleDeath.Tests
 
                 game.Press(Keys.Escape);
                 MessageBoxScreen box = Assert.IsType<MessageBoxScreen>(game.Top);
-                string message = (string)typeof(MessageBoxScreen).GetField("message", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+                string message = TestGame.Field<string>(box, "message");
                 Assert.StartsWith("End your quest here ?!!", message);
                 box.Cancelled += (s, e) => cancelled = true;
                 game.Press(Keys.Escape);
