@@ -82,11 +82,11 @@ namespace PlatformBase
             float deltaTms = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
 
             // SpeedAngle is in radians per second. Example: 1.57 rad/s over a 16 ms frame adds
-            // about 0.025 rad.
-            m_currentAngle += (deltaTms * m_speedAngle / 1000.0);
+            // about 0.025 rad. Y grows downward, so a growing angle turns clockwise on screen and
+            // CounterClockWise turns the other way for the same speed.
+            double direction = (m_circularPlatformType == ECircularPlatformType.CounterClockWise) ? -1.0 : 1.0;
+            m_currentAngle += direction * (deltaTms * m_speedAngle / 1000.0);
 
-            // PlatformType is not read here, so Clockwise and CounterClockWise both turn the same
-            // way; the direction follows the sign of SpeedAngle.
             Position = new Vector2(m_distanceToParentPivot * (float)Math.Cos(m_currentAngle),
                                    m_distanceToParentPivot * (float)Math.Sin(m_currentAngle));
 

@@ -118,9 +118,8 @@ namespace PlatformBase
         }
         public void AddCollisionStruct(CollisionStruct a_collisionStruct)
         {
-            // Skips duplicates, with the struct acting as its own comparer; BinarySearch assumes
-            // the list stays sorted, but Add appends at the end.
-            if (m_collisionStructList.BinarySearch(a_collisionStruct, a_collisionStruct) < 0)
+            // Skips duplicates: Contains compares every entry with the struct's Equals.
+            if (!m_collisionStructList.Contains(a_collisionStruct))
             {
                 m_collisionStructList.Add(a_collisionStruct);
             }

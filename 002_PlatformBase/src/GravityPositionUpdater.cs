@@ -91,9 +91,8 @@ namespace PlatformBase
         public virtual bool Update(GameTime gameTime)
         {
             if (!IsActive) { return false; }
-            // Uses the Milliseconds component, not TotalMilliseconds, so a frame of 1 s or longer
-            // loses its whole seconds.
-            float deltaS = gameTime.ElapsedGameTime.Milliseconds * 0.001f;
+            // The frame time in whole milliseconds.
+            float deltaS = (int)gameTime.ElapsedGameTime.TotalMilliseconds * 0.001f;
             if (HandleGravity)
             {
                 Speed += Gravity * new Vector2(deltaS, deltaS);

@@ -86,7 +86,7 @@ namespace PlatformBase
                 }
 
                 // Set local position
-                int elapsedMs = gameTime.ElapsedGameTime.Milliseconds;
+                int elapsedMs = (int)gameTime.ElapsedGameTime.TotalMilliseconds;
                 int oldElapsedTimeMs = chaserInfo.TimeMs;
                 // Counts completed loops; crossing into a new one triggers OnLoop and hides the
                 // item for one frame, so the wrap from path end to start is not drawn.

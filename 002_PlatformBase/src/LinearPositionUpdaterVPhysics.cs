@@ -90,7 +90,7 @@ namespace PlatformBase
                 newPos = m_roofY;
 
                 // Correction of the position and speed
-                m_y = m_roofY-returnVect.Y-(float)m_yPending;
+                m_y = m_roofY-returnVect.Y;
                 m_s = 0;
                 m_yPending = 0;
 
@@ -131,12 +131,9 @@ namespace PlatformBase
                 // Impulse is not cumulative and is applied as soon as it has been demanded.
                 if (m_impulseFactor != LinearPositionUpdaterVPhysics.mc_nullImpulse)
                 {
-                    // The impulse is consumed once per frame, but it is passed to every fixed step
-                    // run this frame.
+                    // The impulse is given to the first fixed step only; a frame that runs no step
+                    // keeps it for the next frame.
                     impulse = m_impulseFactor * m_impulse;
-
-                    // Reset impulseFactor
-                    m_impulseFactor = 0;
 
                     // An impulse cancels any initial gravity delay that is still running.
                     m_startCounter = 0;
@@ -149,6 +146,10 @@ namespace PlatformBase
                 {
                     ApplyPhysics(impulse, m_sConstantDeltaS);
                     m_nbMsAccumulator -= m_sNbMsPerFrameForPhysic;
+
+                    // Reset impulseFactor
+                    impulse = 0;
+                    m_impulseFactor = 0;
                 }
 
                 //

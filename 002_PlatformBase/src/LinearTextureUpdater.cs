@@ -85,13 +85,13 @@ namespace PlatformBase
         public virtual bool Update(GameTime gameTime)
         {
             // Update the the animation, length is frameLengthMs.
-            int DeltaTms = gameTime.ElapsedGameTime.Milliseconds;
+            int DeltaTms = (int)gameTime.ElapsedGameTime.TotalMilliseconds;
             Clock += DeltaTms;
             if (Clock >= m_totalAnimationTime)
             {
                 // 31/07/2010 : je récupère le surplus sur la fin, et l'implemente au début,
                 // afin d'avoir une boucle parfaite.
-                Clock -= m_totalAnimationTime;
+                Clock %= m_totalAnimationTime;
                 OnLoop();
             }
 

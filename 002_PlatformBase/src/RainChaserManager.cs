@@ -31,6 +31,8 @@ namespace PlatformBase
 
 		int m_currentLineIndex;
 
+		static Random ms_random = new Random ();
+
 		public RainChaserManager ( int a_nbRainChasers, int a_nbGaps )
 		{
 			m_nbRainChasers = a_nbRainChasers;
@@ -76,8 +78,7 @@ namespace PlatformBase
 		{
 			if ( a_rainChaserIndex == 0 )
 			{
-				// Seeding from the current millisecond makes the choice depend on the clock.
-				int matchingLineIndex = new Random (System.DateTime.Now.Millisecond).Next (m_matchingLines [m_currentLineIndex].Count);
+				int matchingLineIndex = ms_random.Next (m_matchingLines [m_currentLineIndex].Count);
 				m_currentLineIndex = m_matchingLines [m_currentLineIndex] [matchingLineIndex];
 			}
 
