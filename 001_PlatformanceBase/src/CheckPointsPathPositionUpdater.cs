@@ -19,8 +19,8 @@ namespace PlatformanceBase
     public class CheckPointsPathPositionUpdater : NoRepulsePositionUpdater
     {
         /// <summary>
-        /// Arrival tolerance in world units per axis. It must stay larger than one frame's step, or
-        /// the limit can be overshot and the path never advances.
+        /// Arrival tolerance in world units per axis. A step that goes past the limit counts as an
+        /// arrival too, so a step longer than this still advances the path.
         /// </summary>
         private const int m_cEpsilon = 1;
         private int m_currentCheckPointIndex;
@@ -111,8 +111,9 @@ namespace PlatformanceBase
                 Vector2 tempPosition = new Vector2(Position.X + tempDelta * CurrentDir.X,Position.Y + tempDelta * CurrentDir.Y);
                 Vector2 tempDistanceDif = CurrentLimit - tempPosition;
 
-                if(Math.Abs(tempDistanceDif.X) < CheckPointsPathPositionUpdater.m_cEpsilon 
+                if((Math.Abs(tempDistanceDif.X) < CheckPointsPathPositionUpdater.m_cEpsilon 
                     && Math.Abs(tempDistanceDif.Y) < CheckPointsPathPositionUpdater.m_cEpsilon)
+                    || Vector2.Dot(tempDistanceDif, CurrentDir) < 0)
                 {
                     // The check uses the index before it advances. With an initial index of 4 and
                     // 2 slow checkpoints, normal speed begins on reaching the limit while at index
@@ -122,16 +123,10 @@ namespace PlatformanceBase
                         m_speed = m_normalSpeed;
                     }
 
-                    // Count - 2 is the last index that still has a successor. Stepping back
-                    // instead keeps the lookup in UpdateCurrentDirAndLimit inside the list.
-                    if(CurrentCheckPointIndex != m_checkPointManager.CheckPointList.Count - 2)
-                    {
-                        CurrentCheckPointIndex++;
-                    }
-                    else
-                    {
-                        CurrentCheckPointIndex--;
-                    }
+                    // The last checkpoint is only aimed at when it is the hero's current one, so
+                    // on reaching it OnCheckPointReached follows the collider and never looks past
+                    // the end of the list.
+                    CurrentCheckPointIndex++;
                     
                     // This call either switches to following the collider or recomputes the
                     // direction and limit for the new index. In both cases the step computed above
