@@ -8,6 +8,7 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using PlatformanceBase;
 using PlatformBase;
+using PlatformBaseDataTypes;
 using Xunit;
 
 namespace TempleDeath.Tests
@@ -276,6 +277,98 @@ namespace TempleDeath.Tests
                 stage.Frames(200);
                 Assert.Equal(EGameStatus.Over, hero.GameStatus);
             }
+        }
+
+        [Fact]
+        public void AGhostFasterThanTheArrivalToleranceStillPassesEachCheckPointAndFromTheLastOneFollowsTheHero()
+        {
+            Fresh.Machine();
+            using (TestGame game = new TestGame().Start())
+            {
+                Vector2[] path = Enumerable.Range(0, 7).Select(i => new Vector2(10 + 20 * i, 84)).Concat(new[] { new Vector2(144, 0) }).ToArray();
+                Stage stage = new Stage(game, null, path);
+                CheckPointManager manager = stage.Hero.CurrentCheckPointManager;
+                manager.CurrentCheckPointIndex = 7;
+                // 5.3 units a frame on the slow leg, then 16: both step over the 1 unit tolerance.
+                CheckPointsPathPositionUpdater ghost = new CheckPointsPathPositionUpdater(manager, 4, 1000, 0, Vector2.Zero, stage.Hero);
+                GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
+                Vector2 hero = new Vector2(stage.Hero.WorldPosition.X, stage.Hero.WorldPosition.Y);
+
+                int frames = 0;
+                while (Vector2.Distance(ghost.Position, hero) > 16 && frames++ < 200)
+                    ghost.Update(frame);
+                Assert.Equal(7, ghost.CurrentCheckPointIndex);
+                Assert.InRange(frames, 1, 199);
+            }
+        }
+
+        [Fact]
+        public void ACounterClockWiseCircleTurnsTheOtherWayFromAClockwiseOne()
+        {
+            GameTime tenth = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(100));
+            CircularPositionUpdater clockwise = new CircularPositionUpdater(Vector2.Zero, MathHelper.Pi, 10, CircularPositionUpdater.ECircularPlatformType.Clockwise);
+            CircularPositionUpdater counter = new CircularPositionUpdater(Vector2.Zero, MathHelper.Pi, 10, CircularPositionUpdater.ECircularPlatformType.CounterClockWise);
+
+            clockwise.Update(tenth);
+            counter.Update(tenth);
+            // Y grows downward: from the right of the pivot, clockwise goes down.
+            Assert.True(clockwise.GetPosition().Y > 3);
+            Assert.Equal(-clockwise.GetPosition().Y, counter.GetPosition().Y, 4);
+            Assert.Equal(clockwise.GetPosition().X, counter.GetPosition().X, 4);
+        }
+
+        [Fact]
+        public void AnImpulseAndAnAnimationLoopDoNotDependOnHowTimeIsCutIntoFrames()
+        {
+            LinearPositionUpdaterVPhysics split = Body();
+            LinearPositionUpdaterVPhysics whole = Body();
+            split.Update(Ms(4));
+            split.Update(Ms(41));
+            whole.Update(Ms(45));
+            // Five physics steps of 1/120 s: the first takes the impulse (1 unit/s upward), the
+            // next four move 1/120 each, and 3.3 ms are left pending.
+            Assert.Equal(-0.0367f, whole.GetPosition().Y, 3);
+            Assert.Equal(whole.GetPosition().Y, split.GetPosition().Y, 5);
+
+            // A frame longer than the whole two-frame loop.
+            LinearTextureUpdater animation = new LinearTextureUpdater(null, new string[0], 100, 2);
+            animation.Update(Ms(450));
+            Assert.Equal(50, animation.Clock);
+        }
+
+        [Fact]
+        public void AContactAlreadyListedIsNotListedAgain()
+        {
+            Fresh.Machine();
+            using (TestGame game = new TestGame().Start())
+            {
+                Hero hero = new Stage(game).Hero;
+                ECollisionDirection[] directions = { ECollisionDirection.Down, ECollisionDirection.Left, ECollisionDirection.Right };
+                hero.ClearCollisionStructList();
+                foreach (ECollisionDirection direction in directions.Concat(directions))
+                    hero.AddCollisionStruct(new CollisionStruct { Collide = true, Direction = direction });
+                Assert.Equal(3, hero.CollisionStructList.Count);
+            }
+        }
+
+        private static GameTime Ms(int a_milliseconds)
+        {
+            return new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(a_milliseconds));
+        }
+
+        /// <summary>
+        /// A body that does not travel, weighs 1 and feels no gravity, started, with a jump asked for.
+        /// </summary>
+        private static LinearPositionUpdaterVPhysics Body()
+        {
+            LinearPositionUpdaterVPhysicsParams settings = new LinearPositionUpdaterVPhysicsParams(Vector2.Zero, 0, Vector2.Zero, new Vector2(100, 0));
+            settings.Mass = 1;
+            settings.Impulse = -120;
+            settings.RoofY = -1000;
+            LinearPositionUpdaterVPhysics body = new LinearPositionUpdaterVPhysics(settings);
+            body.Update(Ms(16));
+            body.SetApplyImpulse(1);
+            return body;
         }
 
         [Fact]
