@@ -39,7 +39,7 @@ namespace Base
                 if ((int)m_stringRemoveIndex < m_baseString.Length)
                 {
                     m_appearingString = m_baseString.Remove((int)m_stringRemoveIndex);
-                    m_stringRemoveIndex += m_stringRemoveSpeed * gameTime.ElapsedGameTime.Milliseconds;
+                    m_stringRemoveIndex += m_stringRemoveSpeed * (int)gameTime.ElapsedGameTime.TotalMilliseconds;
                 }
                 else
                 {

@@ -33,9 +33,7 @@ namespace Base
                     spriteBatch.ScaledDraw(m_msgBackground, new Vector2(reward.MessagePos.X - 60, reward.MessagePos.Y - 10), null, Color.White, 0f, Vector2.Zero, Vector2.One, SpriteEffects.None, 0f);
                     spriteBatch.ScaledDrawString(m_font, reward.Message, new Vector2(reward.MessagePos.X, reward.MessagePos.Y), reward.MessageColor, 0f, Vector2.Zero, m_fontScale, SpriteEffects.None, 0f);
 
-                    // TimeSpan.Milliseconds is only the 0–999 part, so a frame of a second or more
-                    // counts down less than it lasted.
-                    reward.ClockMs -= gameTime.ElapsedGameTime.Milliseconds;
+                    reward.ClockMs -= (int)gameTime.ElapsedGameTime.TotalMilliseconds;
                 }
             }
             ms_screenManager.SpriteBatch.End();

@@ -14,6 +14,7 @@ namespace Base
         /// </summary>
         private GamePadState[] m_comboArray;        
         private int m_comboStep; // A chaque étape est indiqué l'étape de la combinaison courante
+        private bool m_stepHeld; // L'étape qui vient d'être validée n'a pas encore été relâchée
         /// <summary>
         /// Nothing pressed, sticks centered and triggers at zero.
         /// </summary>
@@ -38,11 +39,12 @@ namespace Base
             if ((currentState.Buttons == m_neutralGamePadState.Buttons) && (currentState.DPad == m_neutralGamePadState.DPad) &&
                 (currentState.ThumbSticks == m_neutralGamePadState.ThumbSticks) && (currentState.Triggers == m_neutralGamePadState.Triggers))
             {
+                m_stepHeld = false;
                 return false;
             }
             // Still holding the step just matched neither advances nor resets, so a press that
-            // lasts several frames counts once.
-            if ((m_comboStep >= 1) && 
+            // lasts several frames counts once; pressed again after a release, it is a new step.
+            if (m_stepHeld && (m_comboStep >= 1) && 
                 (currentState.Buttons == m_comboArray[(int)m_comboStep - 1].Buttons) && (currentState.DPad == m_comboArray[(int)m_comboStep - 1].DPad) &&
                 (currentState.ThumbSticks == m_comboArray[(int)m_comboStep - 1].ThumbSticks) && (currentState.Triggers == m_comboArray[(int)m_comboStep - 1].Triggers))
             {
@@ -54,6 +56,7 @@ namespace Base
                 (currentState.ThumbSticks == m_comboArray[m_comboStep].ThumbSticks) && (currentState.Triggers == m_comboArray[m_comboStep].Triggers))
             {
                 m_comboStep++;
+                m_stepHeld = true;
                 // Resets after completion, so the same sequence can fire again.
                 if (m_comboStep == m_comboArray.Length)
                 {

@@ -57,7 +57,7 @@ namespace Base
             return new Rectangle((int)(Position.X * ratio),
                                  (int)((Position.Y - entryPadding) * ratio),
                                  (int)(screenManager.GraphicsDevice.Viewport.Width * 0.5f),
-                                 (int)((GetHeight(screenManager) * ratio + entryPadding * 2) * ratio));
+                                 (int)((GetHeight(screenManager) + entryPadding * 2) * ratio));
         }
 
         #endregion // Coords

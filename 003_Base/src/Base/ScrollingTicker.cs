@@ -41,8 +41,8 @@ namespace Base
         {
             m_tex = a_textureToScroll;
             m_tex2 = a_textureToScroll2;
-            m_texRectangle1 = new Rectangle(0, a_positionY, m_tex2.Width, m_tex2.Height);
-            m_texRectangle2 = new Rectangle(m_tex2.Width, a_positionY, m_tex.Width, m_tex.Height);
+            m_texRectangle1 = new Rectangle(0, a_positionY, m_tex.Width, m_tex.Height);
+            m_texRectangle2 = new Rectangle(m_tex.Width, a_positionY, m_tex2.Width, m_tex2.Height);
             m_scrollingSpeed = a_scrollingSpeed;
 
             m_texPosX = 0;
@@ -58,10 +58,10 @@ namespace Base
 
         public void Update(GameTime gameTime)
         {
-            // Speed is in pixels per millisecond, and Milliseconds is only the millisecond
-            // component of the elapsed time. A speed of 0.1 over a 16 ms frame moves 1.6 pixels.
-            m_texPosX -= gameTime.ElapsedGameTime.Milliseconds * m_scrollingSpeed;
-            m_tex2PosX -= gameTime.ElapsedGameTime.Milliseconds * m_scrollingSpeed;
+            // Speed is in pixels per millisecond of elapsed time, in whole milliseconds. A speed
+            // of 0.1 over a 16 ms frame moves 1.6 pixels.
+            m_texPosX -= (int)gameTime.ElapsedGameTime.TotalMilliseconds * m_scrollingSpeed;
+            m_tex2PosX -= (int)gameTime.ElapsedGameTime.TotalMilliseconds * m_scrollingSpeed;
 
             // The rectangles take truncated positions, while the float positions keep the
             // fractions between frames.

@@ -40,8 +40,9 @@ namespace Base
             float ratioY = Helper.GetHeightResolutionRatio(GraphicsDevice.Viewport);
             position.X = (int)(position.X * ratioX);
             position.Y = (int)(position.Y * ratioY);
-            origin.X = (int)(origin.X * ratioX);
-            origin.Y = (int)(origin.Y * ratioY);
+            // The origin is in the text's own units: DrawString scales it with the glyphs.
+            origin.X = (int)origin.X;
+            origin.Y = (int)origin.Y;
             DrawString(spriteFont, text, position, color, rotation, origin, new Vector2(scale*ratioX,scale*ratioY), effects, layerDepth);
 
         }

@@ -123,14 +123,14 @@ namespace Base
 
         /// <summary>
         /// Only Single mode reaches Ended, so Looping and Pingpong instances are never replaced.
-        /// Elapsed time is the Milliseconds component of the frame time.
+        /// Elapsed time is the frame time in whole milliseconds.
         /// </summary>
         public void Update(GameTime gameTime)
         {
             int i = 0;
             foreach (AnimationVector2 anim in m_AnimList)
             {
-                anim.update(gameTime.ElapsedGameTime.Milliseconds);
+                anim.update((int)gameTime.ElapsedGameTime.TotalMilliseconds);
                 if (anim.Status == Animation.State.Ended)
                 {
                     // Assigning into the array during foreach is allowed because the array is

@@ -14,8 +14,8 @@ namespace Base
     public class TimerClock
     {
         //all attributes in ms
-        static private int m_totalTime;
-        static private int m_currentTime;
+        private int m_totalTime;
+        private int m_currentTime;
 
         public TimerClock(int a_totalTime_inMS)
         {
@@ -24,13 +24,13 @@ namespace Base
             CurrentTime = 0;
         }
 
-        public static int TotalTime
+        public int TotalTime
         {
             get { return m_totalTime; }
             set { m_totalTime = value; }
         }
 
-        public static int CurrentTime
+        public int CurrentTime
         {
             get { return m_currentTime; }
             set { m_currentTime = value; }

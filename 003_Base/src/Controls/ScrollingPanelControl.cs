@@ -31,7 +31,7 @@ namespace Controls
 		public override void Draw( DrawContext context )
 		{
 			// Only vertical scroll is applied. Content is shifted up by the view's Y offset.
-			context.DrawOffset.Y = -scrollTracker.ViewRect.Y;
+			context.DrawOffset.Y -= scrollTracker.ViewRect.Y;
 			base.Draw( context );
 		}
 	}

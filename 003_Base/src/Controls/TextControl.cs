@@ -18,7 +18,7 @@ namespace Controls
         /// </summary>
         public Color Color;
 
-        public float FontScale;
+        public float FontScale = 1f;
 
         /// <summary>
         /// Gets or sets the text displayed by this label.
@@ -107,7 +107,7 @@ namespace Controls
             this.font = font;
             Position = position;
             Color = color;
-            // Only this constructor sets FontScale; the others leave it at its default.
+            // Only this constructor sets FontScale; the others leave it at its default of 1.
             FontScale = fontScale;
         }
 
@@ -131,9 +131,9 @@ namespace Controls
         /// <returns>The size of the label.</returns>
         public override Vector2 ComputeSize()
         {
-            // MeasureString gives the size at scale 1; FontScale is not applied here. A null font,
-            // as left by the parameterless constructor, throws here.
-            return font.MeasureString(Text);
+            // MeasureString gives the size at scale 1, so it is scaled as Draw scales the glyphs. A
+            // null font, as left by the parameterless constructor, throws here.
+            return font.MeasureString(Text) * FontScale;
         }
     }
 }
