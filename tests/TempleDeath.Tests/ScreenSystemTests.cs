@@ -185,9 +185,11 @@ namespace TempleDeath.Tests
                 ScrollingPanelControl panel = new ScrollingPanelControl(game.GraphicsDevice);
                 panel.AddChild(new TextControl("Top", font, Color.White, new Vector2(10, 0)));
                 panel.AddChild(new TextControl("Bottom", font, Color.White, new Vector2(40, 1500)));
+                // Measured at the scale it is drawn at: half as wide as this long line.
+                panel.AddChild(new TextControl("Bottom line at half size", font, Color.White, new Vector2(40, 1500), 0.5f));
                 OffsetProbe probe = new OffsetProbe();
                 panel.AddChild(probe);
-                Vector2 canvas = new Vector2(40, 1500) + font.MeasureString("Bottom");
+                Vector2 canvas = new Vector2(40 + font.MeasureString("Bottom line at half size").X / 2, 1500 + font.MeasureString("Bottom").Y);
                 Assert.Equal(canvas, panel.Size);
 
                 game.Screens.AddScreen(new PanelScreen(panel), PlayerIndex.One);
@@ -201,7 +203,63 @@ namespace TempleDeath.Tests
                 game.ReleaseAll();
                 game.Frames(2);
                 Assert.Equal(end, -probe.Offset.Y);
+
+                // Drawn lower on the screen, it scrolls from there.
+                panel.Position = new Vector2(0, 20);
+                game.Frames(2);
+                Assert.Equal(20 - end, probe.Offset.Y);
             }
+        }
+
+        [Fact]
+        public void AMenuEntrysHitBoxIsScaledOnceToTheResolution()
+        {
+            Fresh.Machine();
+            using (TestGame game = new TestGame().Start())
+            {
+                MenuEntryText entry = new MenuEntryText("Next", game.Screens.Font, 10);
+                entry.Position = new Vector2(100, 200);
+                Viewport full = game.GraphicsDevice.Viewport;
+                game.GraphicsDevice.Viewport = new Viewport(0, 0, 640, 360);
+                Rectangle box = entry.GetMenuEntryHitBounds(game.Screens);
+                game.GraphicsDevice.Viewport = full;
+                Assert.Equal(new Rectangle(50, 95, 320, (game.Screens.Font.LineSpacing + 20) / 2), box);
+            }
+        }
+
+        [Fact]
+        public void AComboCountsAStepPressedAgainAfterAReleaseButAHeldStepOnce()
+        {
+            GamePadState a = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, Buttons.A);
+            GamePadState b = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, Buttons.B);
+            GamePadState none = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, new Buttons[0]);
+            InputState pad = new InputState();
+            Func<GamePadState[], bool> play = a_states =>
+            {
+                InputCombo combo = new InputCombo(new[] { a, a, b });
+                bool done = false;
+                foreach (GamePadState state in a_states)
+                {
+                    pad.CurrentGamePadStates[0] = state;
+                    done = combo.HandleInput(pad, 0);
+                }
+                return done;
+            };
+
+            Assert.True(play(new[] { a, a, none, a, none, b }));
+            Assert.False(play(new[] { a, a, a, b }));
+        }
+
+        [Fact]
+        public void EachTimerCountsItsOwnTime()
+        {
+            TimerClock first = new TimerClock(100);
+            first.UpdateClock(60);
+            TimerClock second = new TimerClock(1000);
+            first.UpdateClock(60);
+            second.UpdateClock(60);
+            Assert.True(first.CheckEnded());
+            Assert.False(second.CheckEnded());
         }
 
         [Fact]
