@@ -112,8 +112,8 @@ namespace TempleDeath
 
       // Animations advance by the frame's elapsed milliseconds, so their speed follows real time
       // rather than frame count.
-      platBGAnim.update (gameTime.ElapsedGameTime.Milliseconds);
-      heroPositionAnim.update (gameTime.ElapsedGameTime.Milliseconds);
+      platBGAnim.update ((int)gameTime.ElapsedGameTime.TotalMilliseconds);
+      heroPositionAnim.update ((int)gameTime.ElapsedGameTime.TotalMilliseconds);
     }
 
     public override void    HandleInput (InputState input)

@@ -190,7 +190,7 @@ namespace TempleDeath
 				else
 				{
 					// Keep track of time
-					gameTimeDelta = (gameTime.ElapsedGameTime.Milliseconds * 0.001f);
+					gameTimeDelta = ((int)gameTime.ElapsedGameTime.TotalMilliseconds * 0.001f);
 
 				    ((Drawable)m_level).Update(gameTime);
 					((Drawable) m_hero).Update(gameTime);

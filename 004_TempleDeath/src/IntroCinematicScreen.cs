@@ -134,8 +134,8 @@ namespace TempleDeath
     {
       base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
 
-      savagesPositionAnim.update (gameTime.ElapsedGameTime.Milliseconds);
-      heroPositionAnim.update    (gameTime.ElapsedGameTime.Milliseconds);
+      savagesPositionAnim.update ((int)gameTime.ElapsedGameTime.TotalMilliseconds);
+      heroPositionAnim.update    ((int)gameTime.ElapsedGameTime.TotalMilliseconds);
 
       appText1.update (gameTime);
     }

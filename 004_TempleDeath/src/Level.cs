@@ -303,7 +303,7 @@ namespace TempleDeath
                                       m_clusterSet, CurrentHero);
             croc3.Parent = creeperBis;
             LinearPositionUpdater crocPositionUpdater3 = new LinearPositionUpdater(new Vector2(-1, 89), 20, new Vector2(-1, 64), new Vector2(-1, 40), true);
-            croc3.TextureUpdater = crocTextureUpdater2;
+            croc3.TextureUpdater = crocTextureUpdater3;
             croc3.PositionUpdater = crocPositionUpdater3;
             NearestDynamicObjects.Add(croc3);
 
@@ -830,7 +830,7 @@ namespace TempleDeath
             // This sits at the lift's texture centre, which gives the fireball a circle centred on
             // the lift.
             subLift.LocalPosition = new Vector2(subLift.PictureTex.Width / 2, subLift.PictureTex.Height / 2);
-            NearDynamicObjects.Add(lift);
+            NearDynamicObjects.Add(subLift);
             if (m_gamerLevel != EGamerLevel.Easy)
             {
                 Bullet fireBall1 = new Bullet(content, "textures/sprites/FireBall/lightningBall", "textures/sprites/FireBall/fireBall",
@@ -1068,8 +1068,8 @@ namespace TempleDeath
                                              new Vector2(190, 636)
             };
 
-            flameTextureUpdater1 = new LinearTextureUpdater(content, flame1TextureNames, 150 * nextSpikePositions.Length, 6);
-            flameTextureUpdater2 = new LinearTextureUpdater(content, flame2TextureNames, 140 * nextSpikePositions.Length, 10);
+            flameTextureUpdater1 = new LinearTextureUpdater(content, flame1TextureNames, 150 * flamePos.Length, 6);
+            flameTextureUpdater2 = new LinearTextureUpdater(content, flame2TextureNames, 140 * flamePos.Length, 10);
             for (int i = 0; i < flamePos.Length; ++i)
             {
                 Movable flame1 = new Movable(content, "textures/sprites/Decoration/LavaFlame01");

@@ -92,9 +92,11 @@ namespace TempleDeath
 
         public bool AngleForRay()
         {
-            // C# % keeps the sign of the dividend, so negative rotations stay negative. For
-            // example, -0.8 rad stays -0.8, which is in range, but +5.5 rad is not taken as -0.78.
+            // C# % keeps the sign of the dividend, so a positive remainder is taken one turn back.
+            // For example, -0.8 rad stays -0.8, which is in range, and +5.5 rad is taken as -0.78.
             float alpha = Rotation % ((float)(Math.PI *2));
+            if (alpha > 0)
+                alpha -= (float)(Math.PI * 2);
              // The window is strictly between -60 and -30 degrees, about -1.047 to -0.524 rad,
              // with both ends excluded.
              if (alpha < -Math.PI /6 && alpha > -Math.PI / 3)

@@ -30,7 +30,7 @@ namespace TempleDeath
 
 			RegisterReward((int)(ERewardStatus.Photo),
 			               new RewardItemBool("Congratulations! You unlocked the - SIGNED PHOTO - reward !!!", Microsoft.Xna.Framework.Color.White, position,
-			                            "textures/backgrounds/rewards/R_photo", "PostCard",
+			                            "textures/backgrounds/rewards/R_photo", "Photo",
 			                            "DETAILS", new Microsoft.Xna.Framework.Point(660, 127),
 			                            GamerProgression.ms_gamerProgression.Rewards.Photo));
 

@@ -127,6 +127,26 @@ namespace TempleDeath.Tests
         }
 
         [Fact]
+        public void TheLevelUpdatesTheCorridorLiftOnceAFrameWithTheFireballsCentreAndTheMirrorShowsItsRayAtEveryTurn()
+        {
+            Fresh.Machine();
+            using (TestGame game = new TestGame().Start())
+            {
+                Level level = LevelOf(game.StartRun(1));
+                Bullet fireBall = level.NearDynamicObjects.OfType<Bullet>().Single(b => b.PositionUpdater is CircularPositionUpdater);
+                Movable subLift = fireBall.Parent;
+                Assert.Contains(subLift, level.NearDynamicObjects);
+                Assert.Single(level.NearDynamicObjects, o => o == subLift.Parent);
+
+                Mirror mirror = level.NearestDynamicObjects.OfType<Mirror>().Single();
+                mirror.Rotation = (float)(2 * Math.PI) - 0.8f;
+                Assert.True(mirror.AngleForRay());
+                mirror.Rotation = 0.8f;
+                Assert.False(mirror.AngleForRay());
+            }
+        }
+
+        [Fact]
         public void EscapePausesMusicAndClockResumeGoesOnMusicTurnsOffAndOnQuitConfirmedCountsARageQuit()
         {
             Fresh.Machine();
