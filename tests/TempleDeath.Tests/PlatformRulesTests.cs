@@ -291,12 +291,11 @@ namespace TempleDeath.Tests
                 manager.CurrentCheckPointIndex = 7;
                 // 5.3 units a frame on the slow leg, then 16: both step over the 1 unit tolerance.
                 CheckPointsPathPositionUpdater ghost = new CheckPointsPathPositionUpdater(manager, 4, 1000, 0, Vector2.Zero, stage.Hero);
-                GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
                 Vector2 hero = new Vector2(stage.Hero.WorldPosition.X, stage.Hero.WorldPosition.Y);
 
                 int frames = 0;
                 while (Vector2.Distance(ghost.Position, hero) > 16 && frames++ < 200)
-                    ghost.Update(frame);
+                    ghost.Update(Ms(16));
                 Assert.Equal(7, ghost.CurrentCheckPointIndex);
                 Assert.InRange(frames, 1, 199);
             }
