@@ -175,11 +175,11 @@ namespace PlatformBase
         //Define a virtual method for handling A key pressed or re-pressed
         public virtual void HandleAPressed(Collider a_collider, CollisionStruct collisionStruct)
         {
-            // A jump, with sound effect 1, happens only while standing on something.
+            // A jump, with the jump sound, happens only while standing on something.
             if (collisionStruct.Direction == ECollisionDirection.Down)
             {
                 a_collider.TestAndHandleJump();
-                PlatformBaseAudio.Instance.PlaySoundEffect(1);
+                PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseSounds.Jump);
             }
         }
 
