@@ -34,9 +34,9 @@ namespace PlatformBase
             // de hit.
             // On stocke les indices des pixels dans hitPixelList.
             Color[] dataCol = CurrentCollidable.CollisionColorArray;
-            for (int x = 0; x < (int)CurrentCollidable.CollisionTex.Width; x+=2)
+            for (int x = 0; x < CurrentCollidable.CollisionTex.Width; x+=2)
             {
-                for (int y = 0; y < (int)CurrentCollidable.CollisionTex.Height; y+=2)
+                for (int y = 0; y < CurrentCollidable.CollisionTex.Height; y+=2)
                 {
                     // CollisionColorArray is row-major: the index is y times the texture width
                     // plus x.
