@@ -90,14 +90,14 @@ namespace PlatformBase
                 int oldElapsedTimeMs = chaserInfo.TimeMs;
                 // Counts completed loops; crossing into a new one triggers OnLoop and hides the
                 // item for one frame, so the wrap from path end to start is not drawn.
-                int oldTimeMs = oldElapsedTimeMs / m_bakingTimeMs;
+                int oldLoop = oldElapsedTimeMs / m_bakingTimeMs;
                 
                 chaserInfo.TimeMs += elapsedMs;
                 
                 int newElapsedTimeMs = chaserInfo.TimeMs;
-                int newTimeMs = newElapsedTimeMs / m_bakingTimeMs;
+                int newLoop = newElapsedTimeMs / m_bakingTimeMs;
 
-                if ( oldTimeMs != newTimeMs )
+                if ( oldLoop != newLoop )
                 {
                     OnLoop ( ref chaserInfo );
                     movable.Visible = false;
