@@ -178,9 +178,7 @@ namespace PlatformBase
         private void ComputePositionFromCache ( int a_timeMs, ref Vector2 position )
         {
             int cacheIndex = a_timeMs / PositionCacheDeltaTimeMs;
-            int a_deltaInCacheTimeMs = a_timeMs % PositionCacheDeltaTimeMs;
 
-            Vector2 cachePosition = new Vector2 ( position.X, position.Y );
             position = m_positionCache [ cacheIndex ];
         }
     }
