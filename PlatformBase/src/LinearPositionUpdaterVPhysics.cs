@@ -231,8 +231,8 @@ namespace PlatformBase
                 }
                 else
                 {
-                    float gravity = m_impulse;
-                    deltaS = m_s_prev + gravity * deltaT;
+                    float impulse = m_impulse;
+                    deltaS = m_s_prev + impulse * deltaT;
                 }
 
                 // impulse not cumulative be reset when applied and when start
