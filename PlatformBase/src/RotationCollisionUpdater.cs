@@ -69,13 +69,13 @@ namespace PlatformBase
 
             // Pre-compute the useful rotation values.
             Point collidableCenter = CurrentCollidable.WorldPosition;
-            Point colliderCenter = CurrentCollider.WorldPosition;
+            Point colliderPosition = CurrentCollider.WorldPosition;
             // The bounds come from the collider's position plus its collision texture size,
             // treated as an axis-aligned box with inclusive edges.
-            int xMin = colliderCenter.X;
-            int yMin = colliderCenter.Y;
-            int xMax = colliderCenter.X + CurrentCollider.CollisionTex.Width;
-            int yMax = colliderCenter.Y + CurrentCollider.CollisionTex.Height;
+            int xMin = colliderPosition.X;
+            int yMin = colliderPosition.Y;
+            int xMax = colliderPosition.X + CurrentCollider.CollisionTex.Width;
+            int yMax = colliderPosition.Y + CurrentCollider.CollisionTex.Height;
             float cos = (float)Math.Cos(CurrentCollidable.Rotation);
             float sin = (float)Math.Sin(CurrentCollidable.Rotation);
 
