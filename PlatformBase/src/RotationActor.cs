@@ -70,14 +70,14 @@ public class RotationActor : Clusterizable
 				// The left-up cluster cell is taken one diagonal away from the sprite origin. For
 				// X=120, a diagonal of 50 and a cluster width of 32, this gives (120-50)/32 = 2.
 				// The division truncates toward zero for negative values.
-				int minWidth = (SpriteRectangle.X - rectMaximizedDimension) / (int)CommonClusterSet.ClusterWidth;
-				int minHeight = (SpriteRectangle.Y - rectMaximizedDimension) / (int)CommonClusterSet.ClusterHeight;
+				int leftCell = (SpriteRectangle.X - rectMaximizedDimension) / (int)CommonClusterSet.ClusterWidth;
+				int topCell = (SpriteRectangle.Y - rectMaximizedDimension) / (int)CommonClusterSet.ClusterHeight;
 				Point currC = CurrentClusterLeftUpCell;
 				// The cluster membership is only rebuilt when the covering cell changes, which
 				// avoids recomputing it on every move.
-				if ((currC.X == minWidth) && (currC.Y == minHeight))
+				if ((currC.X == leftCell) && (currC.Y == topCell))
 					return;
-				CurrentClusterLeftUpCell = new Point(minWidth, minHeight);
+				CurrentClusterLeftUpCell = new Point(leftCell, topCell);
 				CommonClusterSet.UpdateArrayForRotationActor(this, rectMaximizedDimension);
 			}
 		}
