@@ -10,8 +10,8 @@ namespace PlatformBase
     public class GravityPositionUpdater : IPositionUpdater, IUpdatable
     {
         /// <summary>
-        /// These fixed-step constants (120 Hz, about 8.33 ms, about 0.00833 s) are not read by the
-        /// code shown.
+        /// These fixed-step constants (120 Hz, about 8.33 ms, about 0.00833 s) are not read
+        /// anywhere.
         /// </summary>
         private static double m_sNbFpsForPhysic = 120; //number of times the physics is updated by seconds
         private static double m_sNbMsPerFrameForPhysic = 1000 / m_sNbFpsForPhysic;
