@@ -97,7 +97,7 @@ namespace PlatformBase
 			if ((heroPosUpdater.Speed.X > 0.05f) || (heroPosUpdater.Speed.X < -0.05f))
 			{
 				int divisor = 7;
-				if ((int)(((heroPosUpdater.Position.X * 1.0f) / divisor)) % 2 > 0)
+				if ((int)(heroPosUpdater.Position.X / divisor) % 2 > 0)
 				{
 					CurrentTex = TexRun01;
 				}
@@ -117,7 +117,7 @@ namespace PlatformBase
 				int divisor = 7;
 				// The climb frames alternate every 7 pixels of Y, so they only change when the
 				// hero actually moves up or down.
-				if ((int)(((heroPosUpdater.Position.Y * 1.0f) / divisor)) % 2 > 0)
+				if ((int)(heroPosUpdater.Position.Y / divisor) % 2 > 0)
 				{
 					CurrentTex = TexClimb01;
 				}
