@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using PlatformBaseAlias = PlatformBase;
-using BaseAlias = Base;
 using Microsoft.Xna.Framework;
 
 namespace PlatformBase

@@ -1,5 +1,3 @@
-using PlatformBaseAlias = PlatformBase;
-using BaseAlias = Base;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;

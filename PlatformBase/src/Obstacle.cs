@@ -1,6 +1,4 @@
 using Base;
-using PlatformBaseAlias = PlatformBase;
-using BaseAlias = Base;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;

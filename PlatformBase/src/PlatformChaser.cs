@@ -1,5 +1,4 @@
 using System;
-using PlatformBaseAlias = PlatformBase;
 using BaseAlias = Base;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
