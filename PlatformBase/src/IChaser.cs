@@ -133,9 +133,6 @@ namespace PlatformBase
             m_positionCache = new Vector2 [ cacheSize ];
 
 
-            TimeSpan totalTime = TimeSpan.Zero;
-            TimeSpan deltaTime = TimeSpan.FromMilliseconds ( PositionCacheDeltaTimeMs );
-
             TimeSpan totalGameTime = TimeSpan.Zero;
             TimeSpan gameDeltaTime = TimeSpan.FromMilliseconds ( PositionCacheDeltaTimeMs );
 
@@ -143,7 +140,6 @@ namespace PlatformBase
             {
                 // Adds i steps on top of the running total, so the game time passed grows as 0,
                 // 16, 48, 96 ms; only the delta handed to the updater is constant.
-                totalTime += TimeSpan.FromMilliseconds ( i * PositionCacheDeltaTimeMs );
                 totalGameTime += TimeSpan.FromMilliseconds ( i * PositionCacheDeltaTimeMs );
 
                 GameTime gameTime = new GameTime ( totalGameTime, gameDeltaTime );
