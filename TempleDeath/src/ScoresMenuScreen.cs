@@ -71,8 +71,8 @@ namespace TempleDeath
 
         void OnlineScoresMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
-            IMenuEntriesLayouter layouterdd = new GridMenuLayouter(6, 150, 150, TempleDeathLayoutPositions.With3IconsPos);
-            ScreenManager.AddScreen(new DifficultyMenuScreen(EDifficultyMenuScreen.OnlineScores, layouterdd), e.PlayerIndex);
+            IMenuEntriesLayouter layouter = new GridMenuLayouter(6, 150, 150, TempleDeathLayoutPositions.With3IconsPos);
+            ScreenManager.AddScreen(new DifficultyMenuScreen(EDifficultyMenuScreen.OnlineScores, layouter), e.PlayerIndex);
 
         }
 
