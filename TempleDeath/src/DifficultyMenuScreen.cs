@@ -26,7 +26,7 @@ namespace TempleDeath
         }
 
         /// <summary>
-        /// Effektiivne konstruktor
+        /// The effective constructor: builds the three entries for the mode.
         /// </summary>
         public override void LoadContent()
         {
@@ -38,7 +38,7 @@ namespace TempleDeath
             MenuEntryIconWithText mediumGameMenuEntry; 
             MenuEntryIconWithText hardcoreGameMenuEntry; 
 
-            // Remain builds play entries; any other mode builds scoreboard entries with score
+            // Game builds play entries; any other mode builds scoreboard entries with score
             // icons. Both branches must leave all three locals assigned.
             if( m_mode == EDifficultyMenuScreen.Game )   // Standard
             {
@@ -144,7 +144,7 @@ namespace TempleDeath
         /// </summary>
         void LoadScreen(Object sender, PlayerIndexEventArgs e, EGamerLevel a_gamerLevel)
         {
-            // Remain is the play mode; every other mode falls through to a high-score board for
+            // Game is the play mode; every other mode falls through to a high-score board for
             // the chosen level.
             if( m_mode == EDifficultyMenuScreen.Game )
             {

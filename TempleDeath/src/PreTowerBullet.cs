@@ -6,7 +6,7 @@ using Microsoft.Xna.Framework.Graphics;
 namespace TempleDeath
 {
     /// <summary>
-    /// Torn pritsib
+    /// Tower bullet placed before the tower, at the pre-tower checkpoint
     /// </summary>
     public class PreTowerBullet : TowerBullet
     {
@@ -15,10 +15,10 @@ namespace TempleDeath
         {
         }
         /// <summary>
-        /// Resetib templi seisundi
+        /// Resets the tower
         /// </summary>
-        /// <param name="a_collider">Colliderkomponent</param>
-        /// <param name="collisionStruct">Kokkupuutega seotud informatsioon</param>
+        /// <param name="a_collider">The collider in contact</param>
+        /// <param name="collisionStruct">Details of the contact</param>
         public override bool HandleContact( Collider a_collider, ref CollisionStruct collisionStruct )
         {
             // Any contact resets the tower manager, whatever the collider hit; the collision
