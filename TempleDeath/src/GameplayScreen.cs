@@ -192,8 +192,8 @@ namespace TempleDeath
 					// Keep track of time
 					gameTimeDelta = ((int)gameTime.ElapsedGameTime.TotalMilliseconds * 0.001f);
 
-				    ((Drawable)m_level).Update(gameTime);
-					((Drawable) m_hero).Update(gameTime);
+				    m_level.Update(gameTime);
+					m_hero.Update(gameTime);
 					m_level.HandleCollision(m_hero);
 				}
 				
@@ -355,7 +355,7 @@ namespace TempleDeath
 				}
 
 				//Update hero movements
-				GravityPositionUpdater updater = ((Movable)m_hero).PositionUpdater as GravityPositionUpdater;
+				GravityPositionUpdater updater = m_hero.PositionUpdater as GravityPositionUpdater;
 				updater.HandleEntry(xValues, yValue, gameTimeDelta);
 			
 				// At zoom 1 or more the view follows the hero; below 1 it stays centred on the
@@ -376,7 +376,7 @@ namespace TempleDeath
 					// Filled in by IsNewButtonPress; the value itself is not used afterwards.
 					PlayerIndex pressingPlayerIndex = PlayerIndex.One;
 					
-					foreach(CollisionStruct collisionStruct in ((Collider) m_hero).CollisionStructList)
+					foreach(CollisionStruct collisionStruct in m_hero.CollisionStructList)
 					{
 						Collidable collidable = collisionStruct.Object;
 						
@@ -394,12 +394,12 @@ namespace TempleDeath
 								)
 								{
 									//Ok, we have switched
-									systemInputHandler.HandleAPressed((Collider) m_hero, collisionStruct);
+									systemInputHandler.HandleAPressed(m_hero, collisionStruct);
 								}
 							}
 							else
 							{
-								systemInputHandler.HandleAPressed((Collider) m_hero, collisionStruct);	
+								systemInputHandler.HandleAPressed(m_hero, collisionStruct);	
 							}
 						}
 					}
@@ -469,9 +469,9 @@ namespace TempleDeath
 					ScreenManager.GraphicsDevice.SamplerStates[0] = ourSamplerState;
 					
 					//Level draw
-					((Drawable)m_level).Draw(spriteBatch, gameScreenDisplay);
+					m_level.Draw(spriteBatch, gameScreenDisplay);
 				    
-				    ((Drawable)m_hero).Draw(spriteBatch, gameScreenDisplay);
+				    m_hero.Draw(spriteBatch, gameScreenDisplay);
 				    
 					// draw nearest images
 					m_level.DrawNearest(spriteBatch, gameScreenDisplay);

@@ -47,7 +47,7 @@ namespace TempleDeath
             : base(content, pictureName, collisionName)
         {
             m_screenManager = a_screenManager;
-            m_hero = (Hero)a_hero;
+            m_hero = a_hero;
             m_gamerLevel = a_gamerLevel;
             m_collisionColor = Color.White;
 

@@ -110,7 +110,7 @@ namespace TempleDeath
 
             // The clear colour is multiplied by fade/255, so at fade 0 it is black and at 255 it
             // is the full colour.
-            ScreenManager.GraphicsDevice.Clear(new Color(127,199,194)*((float)fade/255f));
+            ScreenManager.GraphicsDevice.Clear(new Color(127,199,194)*(fade/255f));
 
             // Draw order sets the layers: fire behind the background, then drops, then the curtain
             // in front.
