@@ -77,7 +77,7 @@ namespace TempleDeath
 
 			// start music
 			BaseAudio.Instance.StopMusic();
-			BaseAudio.Instance.PlayMusic(1);
+			BaseAudio.Instance.PlayMusic((int)BaseMusics.Main);
 			
 			//Temporized elapsedtime at 0
 			Base.Time.Reset();
@@ -184,7 +184,7 @@ namespace TempleDeath
 						m_hero.GameStatus = EGameStatus.Running;
 						// Undoes the Time.Pause done when the ending demo screen was pushed.
 						Time.Resume();
-						BaseAudio.Instance.PlayMusic(1);
+						BaseAudio.Instance.PlayMusic((int)BaseMusics.Main);
 					}
 				}
 				else

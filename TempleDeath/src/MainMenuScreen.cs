@@ -201,7 +201,7 @@ namespace TempleDeath
             // We always play the intro music.
             if ( m_introMusicStarted == false )
             {
-                BaseAudio.Instance.PlayMusic(0);
+                BaseAudio.Instance.PlayMusic((int)BaseMusics.Intro);
                 m_introMusicStarted = true;
             }
 
