@@ -262,7 +262,7 @@ namespace TempleDeath
             spriteBatch.Begin( SpriteSortMode.Deferred, BlendState.AlphaBlend);
 
             // Drawn at a 1280x720 reference size; ScaledDraw maps it to the real viewport.
-            spriteBatch.ScaledDraw(backgroundTexture, new Rectangle(0,0,1280,720), sceenColor);
+            spriteBatch.ScaledDraw(backgroundTexture, new Rectangle(0,0,Helper.DefaultResolutionWidth,Helper.DefaultResolutionHeight), sceenColor);
 
             spriteBatch.ScaledDraw(m_pictureTexture, m_EndingPictureRectangle, sceenColor);
             spriteBatch.ScaledDraw(DifficultyLevelTexture, DifficultyLevelRectangle, sceenColor);

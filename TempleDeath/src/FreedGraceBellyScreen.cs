@@ -74,7 +74,7 @@ namespace TempleDeath
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
 
             // Draw blackTex
-            spriteBatch.Draw(m_blackTex, new Rectangle(0, 0, 1280, 720), Color.White);
+            spriteBatch.Draw(m_blackTex, new Rectangle(0, 0, Helper.DefaultResolutionWidth, Helper.DefaultResolutionHeight), Color.White);
 
             spriteBatch.ScaledDrawString(m_templeDeathFont,
                  "You get rid of the curse from the ghost as you reach the altar." +
