@@ -109,7 +109,7 @@ namespace TempleDeath
 			gameScreenDisplay = new DisplayWindow(ScreenManager.GraphicsDevice.Viewport,
 										   zoomVal,
 										   2, new Point(ScreenManager.GraphicsDevice.Viewport.Width,ScreenManager.GraphicsDevice.Viewport.Height),
-			                                       new Microsoft.Xna.Framework.Point(0,0),true,1280,
+			                                       new Point(0,0),true,1280,
 			                                       720,
 			                                       0.85f, 0.95f);
 			
@@ -197,7 +197,7 @@ namespace TempleDeath
 					m_level.HandleCollision(m_hero);
 				}
 				
-				// Any status other than Normal ends or interrupts the run, and this check runs on
+				// Any status other than Running ends or interrupts the run, and this check runs on
 				// the same frame as the update that set it.
 				if (m_hero.GameStatus != EGameStatus.Running)
 				{
@@ -229,11 +229,11 @@ namespace TempleDeath
 						int spaceH = 100;
 						int spaceV = 82;
 						
-						GridMenuLayouter menuPauseLayouter = new GridMenuLayouter(nbColumn, spaceH, spaceV, new Vector2(128,72));
+						GridMenuLayouter endingMenuLayouter = new GridMenuLayouter(nbColumn, spaceH, spaceV, new Vector2(128,72));
 					
 						LoadingScreen.Load(ScreenManager, false, ControllingPlayer, "",
 				                   "TempleDeathFONT", new EndingScreen(m_gamerLevel, m_hero),
-					               new EndingMenuScreen(menuPauseLayouter));
+					               new EndingMenuScreen(endingMenuLayouter));
 					}
 				}
 				
@@ -327,7 +327,7 @@ namespace TempleDeath
 
 
 				//HERO MOTION 
-				float xValues = gamePadState.ThumbSticks.Left.X;
+				float xValue = gamePadState.ThumbSticks.Left.X;
 				float yValue = gamePadState.ThumbSticks.Left.Y;
 
 				// Make the player move using the keyboard.
@@ -336,12 +336,12 @@ namespace TempleDeath
 					// D-pad and arrow keys override the thumbstick at full deflection; when both
 					// directions of an axis are held, right and down win because they are checked
 					// last.
-					xValues = -1f;
+					xValue = -1f;
 				}
 
 				if (keyboardState.IsKeyDown(Keys.Right) || gamePadState.IsButtonDown(Buttons.DPadRight))
 				{
-					xValues = 1f;
+					xValue = 1f;
 				}
 
 				if (keyboardState.IsKeyDown(Keys.Up) || gamePadState.IsButtonDown(Buttons.DPadUp))
@@ -356,7 +356,7 @@ namespace TempleDeath
 
 				//Update hero movements
 				GravityPositionUpdater updater = m_hero.PositionUpdater as GravityPositionUpdater;
-				updater.HandleEntry(xValues, yValue, gameTimeDelta);
+				updater.HandleEntry(xValue, yValue, gameTimeDelta);
 			
 				// At zoom 1 or more the view follows the hero; below 1 it stays centred on the
 				// middle of the 1280x720 level.
