@@ -80,9 +80,9 @@ namespace TempleDeath
 
                 // Duration and Score are stored negated, so they are negated again before display.
                 // For example, a stored Duration of -135 gives 2' 15''.
-                int frameDuration = -score.Duration;
-                int minute = frameDuration / 60;
-                int second = frameDuration - minute * 60;
+                int totalSeconds = -score.Duration;
+                int minute = totalSeconds / 60;
+                int second = totalSeconds - minute * 60;
 
                 PanelControl lineControl = new PanelControl();
                 lineControl.AddChild(new TextControl()
