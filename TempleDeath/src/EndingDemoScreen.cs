@@ -60,9 +60,7 @@ namespace TempleDeath
                     // The flag is set before the screen is added so the menu is opened only once.
                     m_bMenuDisplayed = true;
                     IMenuEntriesLayouter layouter = new GridMenuLayouter(1, 100, 555, new Vector2(64, 86.4f));
-                    GameScreen ge;
-                    ge = new EndingDemoMenuScreen(this, layouter);
-                    ScreenManager.AddScreen(ge, ControllingPlayer);
+                    ScreenManager.AddScreen(new EndingDemoMenuScreen(this, layouter), ControllingPlayer);
                 }
             }
 
