@@ -69,22 +69,22 @@ namespace TempleDeath
             eldanexMenuEntry.FontScale = 0.5f;
             eldanexMenuEntry.SelectedColor = Color.White;
 
-            MenuEntryIconWithText awardssMenuEntry = new MenuEntryIconWithText( Content.Load<Texture2D>( "textures/frontend/menuIcon_Rewards" ), Content.Load<Texture2D>( "textures/frontend/menuIconHalo" ), "Rewards and Flopwards", Content.Load<SpriteFont>( "TempleDeathFONT" ), TempleDeathLayoutPositions.IconTextPos );
-            awardssMenuEntry.TextOnlyIfSelected = true;
-            awardssMenuEntry.FontScale = 0.5f;
-            awardssMenuEntry.SelectedColor = Color.White;
+            MenuEntryIconWithText awardsMenuEntry = new MenuEntryIconWithText( Content.Load<Texture2D>( "textures/frontend/menuIcon_Rewards" ), Content.Load<Texture2D>( "textures/frontend/menuIconHalo" ), "Rewards and Flopwards", Content.Load<SpriteFont>( "TempleDeathFONT" ), TempleDeathLayoutPositions.IconTextPos );
+            awardsMenuEntry.TextOnlyIfSelected = true;
+            awardsMenuEntry.FontScale = 0.5f;
+            awardsMenuEntry.SelectedColor = Color.White;
 
             playingMenuEntry.Selected += PlayGameMenuEntrySelected;
             optionsMenuEntry.Selected += OptionsMenuEntrySelected;
             scoresMenuEntry.Selected += ScoresMenuEntrySelected;
             eldanexMenuEntry.Selected += EldanexMenuEntrySelected;
-            awardssMenuEntry.Selected += RewardMenuEntrySelected;
+            awardsMenuEntry.Selected += RewardMenuEntrySelected;
 
             // Insertion order is the on-screen order and is independent of the order the fields
             // above were built in.
             MenuEntries.Add( playingMenuEntry );
             MenuEntries.Add( scoresMenuEntry );
-            MenuEntries.Add( awardssMenuEntry );
+            MenuEntries.Add( awardsMenuEntry );
             MenuEntries.Add( optionsMenuEntry );
             
             MenuEntries.Add( eldanexMenuEntry );
