@@ -1,5 +1,7 @@
 using System.Xml.Serialization;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
 using Base;
 
 namespace TempleDeath
@@ -12,68 +14,68 @@ namespace TempleDeath
 	{
 		public override void Initialize(ScreenManager a_screenManager, ContentManager a_content)
 		{
-			// The array is sized by the enum, so each new reward needs a NUMBER_OF_REWARDS entry
-			// before it and a RegisterReward call here.
+			// The array is sized by the enum, so each new reward needs an ERewardStatus value
+			// before Count and a RegisterReward call here.
 			ms_rewardsArray = new BaseRewardItem[(int)(ERewardStatus.Count)];
 
-			m_msgBackground = a_content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("textures/frontend/rewardMsgBackground");
+			m_msgBackground = a_content.Load<Texture2D>("textures/frontend/rewardMsgBackground");
 
 			m_fontScale = 0.5f;
 			
-			var position = new Microsoft.Xna.Framework.Point(166, 90);
+			var position = new Point(166, 90);
 			
 			RegisterReward((int)(ERewardStatus.PostCard),
-			               new RewardItemBool("Congratulations! You unlocked the - SIGNED POST CARD - reward !!!", Microsoft.Xna.Framework.Color.White, position,
+			               new RewardItemBool("Congratulations! You unlocked the - SIGNED POST CARD - reward !!!", Color.White, position,
 			                            "textures/backgrounds/rewards/R_postcard", "PostCard",
-			                            "DETAILS", new Microsoft.Xna.Framework.Point(480, 151),
+			                            "DETAILS", new Point(480, 151),
 			                            GamerProgression.ms_gamerProgression.Rewards.PostCard));
 
 			RegisterReward((int)(ERewardStatus.Photo),
-			               new RewardItemBool("Congratulations! You unlocked the - SIGNED PHOTO - reward !!!", Microsoft.Xna.Framework.Color.White, position,
+			               new RewardItemBool("Congratulations! You unlocked the - SIGNED PHOTO - reward !!!", Color.White, position,
 			                            "textures/backgrounds/rewards/R_photo", "Photo",
-			                            "DETAILS", new Microsoft.Xna.Framework.Point(660, 127),
+			                            "DETAILS", new Point(660, 127),
 			                            GamerProgression.ms_gamerProgression.Rewards.Photo));
 
 			RegisterReward((int)(ERewardStatus.Poster),
-			               new RewardItemBool("Congratulations! You unlocked the - SIGNED POSTER - reward !!!", Microsoft.Xna.Framework.Color.White, position,
+			               new RewardItemBool("Congratulations! You unlocked the - SIGNED POSTER - reward !!!", Color.White, position,
 			                            "textures/backgrounds/rewards/R_poster", "Poster",
-			                            "DETAILS", new Microsoft.Xna.Framework.Point(828, 99),
+			                            "DETAILS", new Point(828, 99),
 			                            GamerProgression.ms_gamerProgression.Rewards.Poster));
 
 			RegisterReward((int)(ERewardStatus.WhiteBra),
-			               new RewardItemBool("Congratulations! You unlocked the - WHITE BRA - reward !!!", Microsoft.Xna.Framework.Color.White, position,
+			               new RewardItemBool("Congratulations! You unlocked the - WHITE BRA - reward !!!", Color.White, position,
 			                            "textures/backgrounds/rewards/R_whiteBra", "WhiteBra",
-			                            "DETAILS", new Microsoft.Xna.Framework.Point(504, 319),
+			                            "DETAILS", new Point(504, 319),
 			                            GamerProgression.ms_gamerProgression.Rewards.WhiteBra));
 
 			RegisterReward((int)(ERewardStatus.BlackBra),
-			               new RewardItemBool("Congratulations! You unlocked the - BLACK BRA - reward !!!", Microsoft.Xna.Framework.Color.White, position,
+			               new RewardItemBool("Congratulations! You unlocked the - BLACK BRA - reward !!!", Color.White, position,
 			                            "textures/backgrounds/rewards/R_blackBra", "BlackBra",
-			                            "DETAILS", new Microsoft.Xna.Framework.Point(660, 303),
+			                            "DETAILS", new Point(660, 303),
 			                            GamerProgression.ms_gamerProgression.Rewards.BlackBra));
 
 			RegisterReward((int)(ERewardStatus.PinkBra),
-			               new RewardItemBool("Congratulations! You unlocked the - PINK AND GOLD BRA - reward !!!", Microsoft.Xna.Framework.Color.White, position,
+			               new RewardItemBool("Congratulations! You unlocked the - PINK AND GOLD BRA - reward !!!", Color.White, position,
 			                            "textures/backgrounds/rewards/R_pinkBra", "PinkBra",
-			                            "DETAILS", new Microsoft.Xna.Framework.Point(860, 287),
+			                            "DETAILS", new Point(860, 287),
 			                            GamerProgression.ms_gamerProgression.Rewards.PinkBra));
 
 			RegisterReward((int)(ERewardStatus.MovieStar),
-			               new RewardItemBool("Congratulations! You unlocked the - MOVIE STAR - reward !!!", Microsoft.Xna.Framework.Color.White, position,
+			               new RewardItemBool("Congratulations! You unlocked the - MOVIE STAR - reward !!!", Color.White, position,
 			                            "textures/backgrounds/rewards/R_hearts", "MovieStar",
-			                            "DETAILS", new Microsoft.Xna.Framework.Point(489, 486),
+			                            "DETAILS", new Point(489, 486),
 			                            GamerProgression.ms_gamerProgression.Rewards.MovieStar));
 
 			RegisterReward((int)(ERewardStatus.SuperStar),
-			               new RewardItemBool("Congratulations! You unlocked the - SUPER STAR - reward !!!", Microsoft.Xna.Framework.Color.White, position,
+			               new RewardItemBool("Congratulations! You unlocked the - SUPER STAR - reward !!!", Color.White, position,
 			                            "textures/backgrounds/rewards/R_cash", "SuperStar",
-			                            "DETAILS", new Microsoft.Xna.Framework.Point(656, 491),
+			                            "DETAILS", new Point(656, 491),
 			                            GamerProgression.ms_gamerProgression.Rewards.SuperStar));
 
 			RegisterReward((int)(ERewardStatus.EternalStar),
-			               new RewardItemBool("Congratulations! You unlocked the - ETERNAL STAR - reward !!!", Microsoft.Xna.Framework.Color.White, position,
+			               new RewardItemBool("Congratulations! You unlocked the - ETERNAL STAR - reward !!!", Color.White, position,
 			                            "textures/backgrounds/rewards/R_heartsCash", "EternalStar",
-			                            "DETAILS", new Microsoft.Xna.Framework.Point(820, 463),
+			                            "DETAILS", new Point(820, 463),
 			                            GamerProgression.ms_gamerProgression.Rewards.EternalStar));
 
 			// Runs after every reward is registered.
