@@ -1015,8 +1015,8 @@ namespace TempleDeath
             // The tower springs push at 1.55, 1.5 or 1.45 times JumpSpeed from easy to hardcore.
             // Narrower textures are used at higher difficulty.
             AdaptFloat(ref downSpringFactor, 1.55f, 1.5f, 1.45f);
-            float imaginaryYToBePopped = 0;
-            AdaptFloat(ref imaginaryYToBePopped, 16, 16, 16);
+            float springOffsetX = 0;
+            AdaptFloat(ref springOffsetX, 16, 16, 16);
             TowerSpring downSpring1 = null;
             TowerSpring downSpring2 = null;
             if (m_gamerLevel == EGamerLevel.Easy)
@@ -1048,7 +1048,7 @@ namespace TempleDeath
             towerBullet_checkPoint_preTower.LocalPosition = new Vector2(222, 560);
 
             TempleDeathTowerManager towerManager = new TempleDeathTowerManager(content, m_clusterSet, CurrentHero, tdRect, xMazeBlocks,
-                                                                               m_hero.JumpSpeed, downSpring1, downSpring2, tdBullet, imaginaryYToBePopped);
+                                                                               m_hero.JumpSpeed, downSpring1, downSpring2, tdBullet, springOffsetX);
             // The checkpoint bullet, both springs and the tower bullet all point to the same
             // manager. It is built after them because it receives them as arguments.
             towerBullet_checkPoint_preTower.m_towerManager = towerManager;
