@@ -26,7 +26,7 @@ namespace TempleDeath
         }
 
         /// <summary>
-        /// The effective constructor: builds the three entries for the mode.
+        /// Effektiivne konstruktor
         /// </summary>
         public override void LoadContent()
         {

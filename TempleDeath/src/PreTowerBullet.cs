@@ -6,7 +6,7 @@ using Microsoft.Xna.Framework.Graphics;
 namespace TempleDeath
 {
     /// <summary>
-    /// Tower bullet placed before the tower, at the pre-tower checkpoint
+    /// Torn pritsib
     /// </summary>
     public class PreTowerBullet : TowerBullet
     {
@@ -15,10 +15,10 @@ namespace TempleDeath
         {
         }
         /// <summary>
-        /// Resets the tower
+        /// Resetib templi seisundi
         /// </summary>
-        /// <param name="a_collider">The collider in contact</param>
-        /// <param name="collisionStruct">Details of the contact</param>
+        /// <param name="a_collider">Colliderkomponent</param>
+        /// <param name="collisionStruct">Kokkupuutega seotud informatsioon</param>
         public override bool HandleContact( Collider a_collider, ref CollisionStruct collisionStruct )
         {
             // Any contact resets the tower manager, whatever the collider hit; the collision
