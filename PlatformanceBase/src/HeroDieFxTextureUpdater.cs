@@ -11,11 +11,11 @@ using Base;
 namespace PlatformanceBase
 {
     //---------------------------------------------------------
+    /// <summary>
+    /// Plays the death animation once and then signals the game status.
+    /// </summary>
     public class HeroDieFxTextureUpdater : LinearTextureUpdater
     {
-        /// <summary>
-        /// Plays the death animation once and then signals the game status.
-        /// </summary>
         private Drawable m_fx;
         private Hero m_hero;
         

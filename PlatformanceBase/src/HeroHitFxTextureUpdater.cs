@@ -11,12 +11,12 @@ using Base;
 namespace PlatformanceBase
 {
     //---------------------------------------------------------
+    /// <summary>
+    /// Ends the hit effect by hiding it and handing control back to the hero on every animation
+    /// loop.
+    /// </summary>
     public class HeroHitFxTextureUpdater : LinearTextureUpdater
     {
-        /// <summary>
-        /// Ends the hit effect by hiding it and handing control back to the hero on every animation
-        /// loop.
-        /// </summary>
         private Drawable m_fx;
         private Hero m_hero;
         

@@ -8,12 +8,12 @@ using Microsoft.Xna.Framework.Media;
 namespace PlatformanceBase
 {
     // ------------------------------------------------------------
+    /// <summary>
+    /// These values index the soundNames array in PlatformanceBaseAudio, so the two must stay
+    /// in the same order.
+    /// </summary>
     public enum PlatformanceBaseSounds
     {
-        /// <summary>
-        /// These values index the soundNames array in PlatformanceBaseAudio, so the two must stay
-        /// in the same order.
-        /// </summary>
         AwakeGhost = 0,
         ActivateCheckPoint,
         Die
