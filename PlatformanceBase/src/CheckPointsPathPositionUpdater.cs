@@ -74,8 +74,7 @@ namespace PlatformanceBase
         {
             // Always aims at the checkpoint after the current one. For the last entry in the list
             // this index is out of range.
-            CheckPoint tempCheckpoint = m_checkPointManager.CheckPointList[m_currentCheckPointIndex + 1];
-            Point tempCheckpointPosition = tempCheckpoint.WorldPosition;
+            Point tempCheckpointPosition = m_checkPointManager.CheckPointList[m_currentCheckPointIndex + 1].WorldPosition;
             Vector2 offsetAdjustedPosition = new Vector2(tempCheckpointPosition.X + m_offsetToCheckpoint.X,tempCheckpointPosition.Y + m_offsetToCheckpoint.Y);
             m_currentDir = offsetAdjustedPosition - Position;
             // If the position already equals the target, this is a zero vector and Normalize
