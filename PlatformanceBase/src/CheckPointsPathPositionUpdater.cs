@@ -137,7 +137,7 @@ namespace PlatformanceBase
             }
             else
             {
-                //After last checkpoint, we follow the collider
+                //After reaching the hero's current checkpoint, we follow the collider
                 Vector2 tempDir = new Vector2(CurrentCollider.WorldPosition.X - Position.X,CurrentCollider.WorldPosition.Y - Position.Y);
                 // This fails in the same way if the ghost sits exactly on the collider, because
                 // the vector is zero.
