@@ -61,7 +61,7 @@ namespace PlatformanceBase
             tempGhost.Visible = true;
             PlatformanceBaseAudio.Instance.PlaySoundEffect((int) PlatformanceBaseSounds.AwakeGhost);
             
-            //Update men path, to update it after adding collider to the path.
+            //Put the ghost on the checkpoints path from index 4; at the hero's checkpoint it follows the hero.
             CheckPointsPathPositionUpdater tempCheckPointPositionUpdater = new CheckPointsPathPositionUpdater(CurrentCheckPointManager, 4,m_ghostSpeed, m_nbSlowCheckpoints, m_offsetToCheckpoint, tempHero);
             // Registering the updater lets later checkpoint changes redirect the ghost.
             CurrentCheckPointManager.CurrentCheckPointsPathPositionUpdater = tempCheckPointPositionUpdater; 
