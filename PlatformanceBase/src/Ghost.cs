@@ -46,8 +46,8 @@ namespace PlatformanceBase
                 PlatformanceBaseAudio.Instance.StopMusic();
                 PlatformanceBaseAudio.Instance.PlaySoundEffect((int) PlatformanceBaseSounds.AwakeGhost);
 
-                Vector2 tempOldPosition = new Vector2(tempHero.WorldPosition.X - 6,tempHero.WorldPosition.Y - 6);
-                tempHero.CurrentDieFx.LocalPosition = tempOldPosition + m_dieFXOffset;
+                Vector2 tempHeroCorner = new Vector2(tempHero.WorldPosition.X - 6,tempHero.WorldPosition.Y - 6);
+                tempHero.CurrentDieFx.LocalPosition = tempHeroCorner + m_dieFXOffset;
                 HeroDieFxTextureUpdater tempUpdater = tempHero.CurrentDieFx.TextureUpdater as HeroDieFxTextureUpdater;
                 tempUpdater.Clock = 0;
                 tempHero.CurrentDieFx.Visible = true;
