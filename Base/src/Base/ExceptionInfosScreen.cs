@@ -43,7 +43,7 @@ namespace Base
             // A null player index means cancel from any controller closes the screen.
             if (input.IsMenuCancel(null, out playerIndex))
             {
-                BaseAudio.Instance.PlaySoundEffect(1);
+                BaseAudio.Instance.PlaySoundEffect((int)BaseSounds.MenuCancel);
                 ExitScreen();
             }
         }

@@ -82,7 +82,7 @@ namespace Base
                 }
 
                 //everything ok, do the changeOver sound
-                BaseAudio.Instance.PlaySoundEffect(2);
+                BaseAudio.Instance.PlaySoundEffect((int)BaseSounds.MenuNextEntry);
 
                 return selectedEntry;
             }
@@ -100,7 +100,7 @@ namespace Base
                 }
 
                 //everything ok, do the changeOver sound
-                BaseAudio.Instance.PlaySoundEffect(2);
+                BaseAudio.Instance.PlaySoundEffect((int)BaseSounds.MenuNextEntry);
 
                 return selectedEntry;
             }
@@ -117,7 +117,7 @@ namespace Base
                 }
 
                 //everything ok, do the changeOver sound
-                BaseAudio.Instance.PlaySoundEffect(2);
+                BaseAudio.Instance.PlaySoundEffect((int)BaseSounds.MenuNextEntry);
 
                 return selectedEntry;
             }
@@ -136,7 +136,7 @@ namespace Base
                 }
 
                 //everything ok, do the changeOver sound
-                BaseAudio.Instance.PlaySoundEffect(2);
+                BaseAudio.Instance.PlaySoundEffect((int)BaseSounds.MenuNextEntry);
 
                 return selectedEntry;
             }

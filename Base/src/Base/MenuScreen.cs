@@ -122,7 +122,7 @@ namespace Base
         /// </summary>
         protected virtual void OnCancel(PlayerIndex playerIndex)
         {
-            BaseAudio.Instance.PlaySoundEffect(1);
+            BaseAudio.Instance.PlaySoundEffect((int)BaseSounds.MenuCancel);
             ExitScreen();
         }
 
