@@ -58,17 +58,17 @@ namespace Base
             return a_menuEntryList;
         }
 
-        //return integer of a_menuEntryArray to select
+        //return index of the menu entry to select
         public int GetSelectedEntryFromInput(InputState a_input, PlayerIndex? a_controllingPlayer, int a_currentSelectedEntry, int a_menuEntryListCount)
         {
             int selectedEntry = a_currentSelectedEntry;
 
-            // Move to the a_menuEntryArray on the right.
+            // Move to the menu entry on the right.
             if (a_input.IsMenuRight(a_controllingPlayer))
             {
                 selectedEntry = a_currentSelectedEntry + 1;
 
-                //No a_menuEntryArray to the right, exit the function
+                //No menu entry to the right, exit the function
                 if (selectedEntry % m_columnNb == 0)
                 {
                     selectedEntry = a_currentSelectedEntry;
@@ -87,12 +87,12 @@ namespace Base
                 return selectedEntry;
             }
 
-            // Move to the a_menuEntryArray on the left.
+            // Move to the menu entry on the left.
             if (a_input.IsMenuLeft(a_controllingPlayer))
             {
                 selectedEntry = a_currentSelectedEntry - 1;
 
-                //No a_menuEntryArray to the left, exit the function
+                //No menu entry to the left, exit the function
                 if ((selectedEntry + 1) % m_columnNb == 0)
                 {
                     selectedEntry = a_currentSelectedEntry;
@@ -105,7 +105,7 @@ namespace Base
                 return selectedEntry;
             }
 
-            // Move to the a_menuEntryArray up.
+            // Move to the menu entry above.
             if (a_input.IsMenuUp(a_controllingPlayer))
             {
                 selectedEntry = a_currentSelectedEntry - m_columnNb;
@@ -122,7 +122,7 @@ namespace Base
                 return selectedEntry;
             }
 
-            // Move to the a_menuEntryArray down.
+            // Move to the menu entry below.
             if (a_input.IsMenuDown(a_controllingPlayer))
             {
                 selectedEntry = a_currentSelectedEntry + m_columnNb;
