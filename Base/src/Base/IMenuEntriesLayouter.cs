@@ -7,11 +7,11 @@ namespace Base
     public interface IMenuEntriesLayouter
     {
         /// <summary>
-        /// The list is passed by ref and a list is also returned; entries are laid out from
-        /// a_currentPosition.
+        /// The list is passed by ref and a list is also returned; entries are laid out shifted by
+        /// a_transitionOffset.
         /// </summary>
         List<MenuEntry> SetLayout(ref List<MenuEntry> a_menuEntryList, 
-            Vector2 a_currentPosition);
+            Vector2 a_transitionOffset);
 
         /// <summary>
         /// Returns the selected index after this frame's input.
