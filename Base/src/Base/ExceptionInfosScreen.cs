@@ -55,7 +55,7 @@ namespace Base
             Rectangle screenRectangle = new Rectangle(0, 0, viewport.Width, viewport.Height);
 
             // Darken entire screen
-            byte luminocity = (byte)TransitionAlpha;
+            byte luminocity = TransitionAlpha;
             Color luminocityColor = new Color(luminocity, luminocity, luminocity);
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             spriteBatch.Draw(m_backgroundTexture, screenRectangle, luminocityColor);

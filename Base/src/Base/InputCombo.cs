@@ -45,8 +45,8 @@ namespace Base
             // Still holding the step just matched neither advances nor resets, so a press that
             // lasts several frames counts once; pressed again after a release, it is a new step.
             if (m_stepHeld && (m_comboStep >= 1) && 
-                (currentState.Buttons == m_comboArray[(int)m_comboStep - 1].Buttons) && (currentState.DPad == m_comboArray[(int)m_comboStep - 1].DPad) &&
-                (currentState.ThumbSticks == m_comboArray[(int)m_comboStep - 1].ThumbSticks) && (currentState.Triggers == m_comboArray[(int)m_comboStep - 1].Triggers))
+                (currentState.Buttons == m_comboArray[m_comboStep - 1].Buttons) && (currentState.DPad == m_comboArray[m_comboStep - 1].DPad) &&
+                (currentState.ThumbSticks == m_comboArray[m_comboStep - 1].ThumbSticks) && (currentState.Triggers == m_comboArray[m_comboStep - 1].Triggers))
             {
                 return false;
             }
