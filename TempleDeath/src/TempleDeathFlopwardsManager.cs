@@ -18,7 +18,7 @@ namespace TempleDeath
         {
             // Sized by EFlopwardsStatus.Count, so every enum value before Count needs a
             // RegisterReward call below with the same index.
-            ms_rewardsArray = new BaseRewardItem[(int)EFlopwardsStatus.Count];
+            m_rewardsArray = new BaseRewardItem[(int)EFlopwardsStatus.Count];
 
             m_msgBackground = a_content.Load<Texture2D>("textures/frontend/flopwardMsgBackground");
 

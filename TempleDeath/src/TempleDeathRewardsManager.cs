@@ -14,7 +14,7 @@ namespace TempleDeath
 		{
 			// The array is sized by the enum, so each new reward needs a NUMBER_OF_REWARDS entry
 			// before it and a RegisterReward call here.
-			ms_rewardsArray = new BaseRewardItem[(int)(ERewardStatus.Count)];
+			m_rewardsArray = new BaseRewardItem[(int)(ERewardStatus.Count)];
 
 			m_msgBackground = a_content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("textures/frontend/rewardMsgBackground");
 

@@ -204,7 +204,7 @@ namespace TempleDeath.Tests
 
         private static BaseRewardItem[] Items(BaseRewardsManager a_manager)
         {
-            return TestGame.Field<BaseRewardItem[]>(a_manager, "ms_rewardsArray");
+            return TestGame.Field<BaseRewardItem[]>(a_manager, "m_rewardsArray");
         }
 
         private static int[] Earned(BaseRewardsManager a_manager)

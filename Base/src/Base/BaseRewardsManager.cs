@@ -7,13 +7,13 @@ using Microsoft.Xna.Framework;
 namespace Base
 {
     /// <summary>
-    /// Subclasses allocate ms_rewardsArray and fill every slot before Initialize, because
+    /// Subclasses allocate m_rewardsArray and fill every slot before Initialize, because
     /// Initialize and both draw methods dereference each entry.
     /// </summary>
     public class BaseRewardsManager
     {
-        private ScreenManager ms_screenManager;
-        protected BaseRewardItem[] ms_rewardsArray;
+        private ScreenManager m_screenManager;
+        protected BaseRewardItem[] m_rewardsArray;
 
         protected float m_fontScale = 1;
         private SpriteFont m_font;
@@ -22,10 +22,10 @@ namespace Base
 
         public void DrawMessage(GameTime gameTime)
         {
-            SmartSpriteBatch spriteBatch = ms_screenManager.SpriteBatch;
+            SmartSpriteBatch spriteBatch = m_screenManager.SpriteBatch;
             // Begins and ends its own batch, so it must not be called inside another Begin.
-            ms_screenManager.SpriteBatch.Begin();
-            foreach (BaseRewardItem reward in ms_rewardsArray)
+            m_screenManager.SpriteBatch.Begin();
+            foreach (BaseRewardItem reward in m_rewardsArray)
             {
                 if (reward.ClockMs > 0)
                 {
@@ -36,14 +36,14 @@ namespace Base
                     reward.ClockMs -= (int)gameTime.ElapsedGameTime.TotalMilliseconds;
                 }
             }
-            ms_screenManager.SpriteBatch.End();
+            m_screenManager.SpriteBatch.End();
         }
 
         public void DrawInRewardScreen()
         {
             // No Begin/End here, so the caller must already have begun the batch.
-            SmartSpriteBatch spriteBatch = ms_screenManager.SpriteBatch;
-            foreach (BaseRewardItem reward in ms_rewardsArray)
+            SmartSpriteBatch spriteBatch = m_screenManager.SpriteBatch;
+            foreach (BaseRewardItem reward in m_rewardsArray)
             {
                 if (reward.IsDone())
                 {
@@ -54,7 +54,7 @@ namespace Base
 
         protected void RegisterReward(int a_rewardIndex, BaseRewardItem a_reward)
         {
-            ms_rewardsArray[a_rewardIndex] = a_reward;
+            m_rewardsArray[a_rewardIndex] = a_reward;
         }
 
         /// <summary>
@@ -62,13 +62,13 @@ namespace Base
         /// </summary>
         protected bool ProcessReward(int a_rewardIndex)
         {
-            return ms_rewardsArray[a_rewardIndex].Process();
+            return m_rewardsArray[a_rewardIndex].Process();
         }
 
         public virtual void Initialize(ScreenManager a_screenManager, ContentManager a_content)
         {
-            ms_screenManager = a_screenManager;
-            foreach (BaseRewardItem reward in ms_rewardsArray)
+            m_screenManager = a_screenManager;
+            foreach (BaseRewardItem reward in m_rewardsArray)
             {
                 reward.PictureTex = a_content.Load<Texture2D>(reward.PictureName);
             }
