@@ -229,45 +229,45 @@ namespace Base
                 new Vector2(0.0f, 0.0f), 0.5f, SpriteEffects.None, 0.5f);
             startPointY += spaceY;
 
-            string stringToDraw1 = "Last session connection date: ";
+            string connectionText = "Last session connection date: ";
             if (m_lastSessionConnectionDate != DateTime.MinValue)
             {
-                stringToDraw1 += m_lastSessionConnectionDate.ToString();
+                connectionText += m_lastSessionConnectionDate.ToString();
             }
-            spriteBatch.DrawString(font, stringToDraw1, new Vector2(startPointX, startPointY), Color.AntiqueWhite, 0.0f,
+            spriteBatch.DrawString(font, connectionText, new Vector2(startPointX, startPointY), Color.AntiqueWhite, 0.0f,
                 new Vector2(0.0f, 0.0f), 0.5f, SpriteEffects.None, 0.5f);
             startPointY += spaceY;
 
-            string stringToDraw2 = "Last session disconnection date: ";
+            string disconnectionText = "Last session disconnection date: ";
             if (m_lastSessionDisconnectionDate != DateTime.MinValue)
             {
-                stringToDraw2 += m_lastSessionDisconnectionDate.ToString();
+                disconnectionText += m_lastSessionDisconnectionDate.ToString();
             }
-            spriteBatch.DrawString(font, stringToDraw2, new Vector2(startPointX, startPointY), Color.AntiqueWhite, 0.0f,
+            spriteBatch.DrawString(font, disconnectionText, new Vector2(startPointX, startPointY), Color.AntiqueWhite, 0.0f,
                 new Vector2(0.0f, 0.0f), 0.5f, SpriteEffects.None, 0.5f);
             startPointY += spaceY;
 
-            string stringToDraw3 = "Last online highscores found date: ";
+            string highscoreFoundText = "Last online highscores found date: ";
             if (m_lastOnlineHighscoreFoundDate != DateTime.MinValue)
             {
-                stringToDraw3 += m_lastOnlineHighscoreFoundDate.ToString();
+                highscoreFoundText += m_lastOnlineHighscoreFoundDate.ToString();
             }
-            spriteBatch.DrawString(font, stringToDraw3, new Vector2(startPointX, startPointY), Color.AntiqueWhite, 0.0f,
+            spriteBatch.DrawString(font, highscoreFoundText, new Vector2(startPointX, startPointY), Color.AntiqueWhite, 0.0f,
                 new Vector2(0.0f, 0.0f), 0.5f, SpriteEffects.None, 0.5f);
             startPointY += spaceY;
 
             spriteBatch.DrawString(font, "Current Session Host: " + m_currentSessionHost, new Vector2(startPointX, startPointY), Color.AntiqueWhite, 0.0f,
                 new Vector2(0.0f, 0.0f), 0.5f, SpriteEffects.None, 0.5f);
 
-            string stringToDraw5 = "";
+            string gamertagsText = "";
             // Gamertags are joined with a trailing space. An empty list prints nothing after the
             // label.
             foreach (string gamertag in m_gamerList)
             {
-                stringToDraw5 += gamertag +" " ;
+                gamertagsText += gamertag +" " ;
             }
             startPointY += spaceY;
-            spriteBatch.DrawString(font, "In this session: " + stringToDraw5, new Vector2(startPointX, startPointY), Color.AntiqueWhite, 0.0f,
+            spriteBatch.DrawString(font, "In this session: " + gamertagsText, new Vector2(startPointX, startPointY), Color.AntiqueWhite, 0.0f,
                 new Vector2(0.0f, 0.0f), 0.5f, SpriteEffects.None, 0.5f);
 
             startPointY += spaceY;
