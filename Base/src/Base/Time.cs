@@ -38,7 +38,7 @@ namespace Base
         {
             // 10,000,000 ticks per second; for example, 754 seconds gives 12 minutes and 34
             // seconds.
-            int seconds = (int)(m_TotalPlayedTime / 10000000L);
+            int seconds = (int)(m_TotalPlayedTime / TimeSpan.TicksPerSecond);
             a_nbMinutes = seconds / 60;
             a_nbSeconds = seconds % 60;
         }
