@@ -24,7 +24,7 @@ namespace Base
                 float ratio = a_viewport.Height / (float)DefaultResolutionHeight;
                 if (ratio < .5625f)
                 {
-                    ratio = a_viewport.Width / 1280f;
+                    ratio = a_viewport.Width / (float)DefaultResolutionWidth;
                 }
                 return ratio;
             }

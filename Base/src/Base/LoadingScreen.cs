@@ -174,7 +174,7 @@ namespace Base
                 string message = m_message;
 
                 // Center the text in the viewport.
-                Vector2 viewportSize = new Vector2(1280, 720);
+                Vector2 viewportSize = new Vector2(Helper.DefaultResolutionWidth, Helper.DefaultResolutionHeight);
                 // Centered in the fixed 1280x720 layout, e.g. text measuring 300x40 is drawn at
                 // (490, 340).
                 Vector2 textSize = loadingFont.MeasureString(message);

@@ -153,7 +153,7 @@ namespace Base
             ScreenManager.FadeBackBufferToBlack(TransitionAlpha * 2 / 3);
 
             // Centering uses a fixed 1280x720 layout size, not the actual viewport size.
-            Vector2 viewportSize = new Vector2(1280, 720);
+            Vector2 viewportSize = new Vector2(Helper.DefaultResolutionWidth, Helper.DefaultResolutionHeight);
             Vector2 textSize = msgBoxFont.MeasureString(message);
 
             // For example, text measuring 400x100 is placed at (440, 310).

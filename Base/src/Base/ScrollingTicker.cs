@@ -70,12 +70,12 @@ namespace Base
 
             // 1280 is the assumed view width. The repositioned float only reaches the rectangle on
             // the next Update.
-            if (m_texRectangle1.X + m_texRectangle1.Width < 1280)
+            if (m_texRectangle1.X + m_texRectangle1.Width < Helper.DefaultResolutionWidth)
             {
                 m_tex2PosX = m_texRectangle1.X + m_texRectangle1.Width;
             }
 
-            if (m_texRectangle2.X + m_texRectangle2.Width < 1280)
+            if (m_texRectangle2.X + m_texRectangle2.Width < Helper.DefaultResolutionWidth)
             {
                 m_texPosX = m_texRectangle2.X + m_texRectangle2.Width;
             }
