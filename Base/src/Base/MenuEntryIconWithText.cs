@@ -69,7 +69,7 @@ namespace Base
                 // position.
                 Vector2 textOrigin = new Vector2(0, m_textFont.LineSpacing * 0.5f);
                 // OffestFromIcon adds the stored position to the entry's Position.
-                // AbsolutePosition uses it as a reference-space point. Any other value draws no
+                // GlobalPosition uses it as a reference-space point. Any other value draws no
                 // text.
                 if (TextPositionType == EntryTextPositionType.OffestFromIcon)
                 {
