@@ -63,7 +63,7 @@ public class HashSet<T> : IEnumerable<T> where T : class
         int hc = t.GetHashCode();
         int code = hc & (hashArray.Length - 1);
 
-        // Insert on front of chain if it's not already there...
+        // Append to the end of the chain if it's not already there...
         return MaybeInsert(ref hashArray[code], hc, t);
     }
 
