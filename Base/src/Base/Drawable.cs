@@ -91,8 +91,7 @@ namespace Base
                 }
             }
 
-            bool somethingHasChanged = visibilityHasChanged || textureHasChanged;
-            return somethingHasChanged;
+            return visibilityHasChanged || textureHasChanged;
         }
 
         // draw sprite in display window

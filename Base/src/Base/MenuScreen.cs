@@ -86,8 +86,7 @@ namespace Base
             {
                 // The layouter turns directional input into a new index from the current index and
                 // entry count. Its result is stored as is.
-                int newSelectedEntry = MenuLayouter.GetSelectedEntryFromInput(input, ControllingPlayer, m_selectedEntry, m_menuEntries.Count);
-                m_selectedEntry = newSelectedEntry;
+                m_selectedEntry = MenuLayouter.GetSelectedEntryFromInput(input, ControllingPlayer, m_selectedEntry, m_menuEntries.Count);
             }
 
             // Accept or cancel the menu?
