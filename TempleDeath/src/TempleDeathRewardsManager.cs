@@ -16,7 +16,7 @@ namespace TempleDeath
 		{
 			// The array is sized by the enum, so each new reward needs an ERewardStatus value
 			// before Count and a RegisterReward call here.
-			ms_rewardsArray = new BaseRewardItem[(int)(ERewardStatus.Count)];
+			m_rewardsArray = new BaseRewardItem[(int)(ERewardStatus.Count)];
 
 			m_msgBackground = a_content.Load<Texture2D>("textures/frontend/rewardMsgBackground");
 

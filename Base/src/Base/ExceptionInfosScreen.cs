@@ -43,7 +43,7 @@ namespace Base
             // A null player index means cancel from any controller closes the screen.
             if (input.IsMenuCancel(null, out playerIndex))
             {
-                BaseAudio.Instance.PlaySoundEffect(1);
+                BaseAudio.Instance.PlaySoundEffect((int)BaseSounds.MenuCancel);
                 ExitScreen();
             }
         }
@@ -55,7 +55,7 @@ namespace Base
             Rectangle screenRectangle = new Rectangle(0, 0, viewport.Width, viewport.Height);
 
             // Darken entire screen
-            byte luminocity = (byte)TransitionAlpha;
+            byte luminocity = TransitionAlpha;
             Color luminocityColor = new Color(luminocity, luminocity, luminocity);
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             spriteBatch.Draw(m_backgroundTexture, screenRectangle, luminocityColor);
