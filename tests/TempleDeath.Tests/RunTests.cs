@@ -153,9 +153,13 @@ namespace TempleDeath.Tests
             using (TestGame game = new TestGame().Start())
             {
                 GameplayScreen gameplay = game.StartRun(0);
-                // The 1 s placeholder song stops for a few frames each time it loops (and the
-                // player starts it again some frames after a pause): look at once.
-                game.Until(() => MediaPlayer.State == MediaState.Playing);
+                // The 1 s placeholder song stops for a frame each time it loops, and a loop that
+                // ends while the pause comes in starts it again: pause just after a (re)start.
+                bool started = false;
+                EventHandler<EventArgs> onStart = (s, e) => started |= MediaPlayer.State == MediaState.Playing;
+                MediaPlayer.MediaStateChanged += onStart;
+                game.Until(() => started);
+                MediaPlayer.MediaStateChanged -= onStart;
                 game.Tap(Keys.Escape);
                 Assert.IsType<PauseMenuScreen>(game.Top);
                 Assert.Equal(MediaState.Paused, MediaPlayer.State);

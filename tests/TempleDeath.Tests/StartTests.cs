@@ -19,7 +19,8 @@ namespace TempleDeath.Tests
                 Assert.Equal(ScreenState.Active, menu.ScreenState);
                 Assert.True(GameStateManagementGame.IsTrialMode());
                 Assert.Equal(6, TestGame.Entries(menu).Count);
-                Assert.Equal(MediaState.Playing, MediaPlayer.State);
+                // The 1 s placeholder song stops for a frame each time it loops.
+                game.Until(() => MediaPlayer.State == MediaState.Playing);
             }
         }
     }
